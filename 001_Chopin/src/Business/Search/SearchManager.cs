@@ -1,0 +1,102 @@
+using System;
+using System.Threading;
+using System.Drawing;
+using System.Windows.Forms;
+using Chopin.Common;
+using Chopin.Common.Search;
+using Chopin.Business.Utility;
+using Xceed.Grid;
+
+namespace Chopin.Business.Search
+{
+	/// <summary>
+	/// Runs one search at a time on a worker thread and fills the grid with one row per distinct
+	/// sheet.
+	/// </summary>
+	public class SearchManager : BaseManager
+	{
+		private SearchResult _searchResult;
+		private SearchFilter _searchFilter;
+
+		public SearchManager(GridControl grid) : base(grid)
+		{
+		}
+
+		/// <summary>
+		/// A search still running is aborted first, so only the newest filter's results reach the
+		/// grid.
+		/// </summary>
+		public void Search(SearchFilter searchfilter)
+		{
+			if (_isWorking)
+			{
+				Abort();
+			}
+
+			_isWorking = true;
+			_searchResult = null;
+			_searchFilter = searchfilter;
+
+			_thread = new Thread(new ThreadStart(SearchMethod));
+			_thread.Start();
+		}
+
+		private void SearchMethod()
+		{
+			try
+			{
+				// Set here and put back to the default both when the grid is filled and when the
+				// search throws.
+				Global.MainPage.Cursor = Cursors.WaitCursor;
+				_searchResult = new SearchResult(App.Search(_searchFilter));
+				_isWorking = false;
+				// Grid rows may only be touched on the UI thread, so filling them is marshalled
+				// through Invoke.
+				_grid.Invoke(new MethodInvoker(UpdateInterface));
+			}
+			catch (Exception)
+			{
+				Global.MainPage.Cursor = Cursors.Default;
+			}
+		}
+
+		private void UpdateInterface()
+		{
+			Image result = App.GetImageFromAssembly("note.png");
+			_grid.DataRows.Clear();
+		
+			if (_searchResult.Items.Length == 0)
+			{
+				InformationMessageBox.Show("No sheets found matching your criteria!\n\nGeneralize your search filters to find more sheets...");
+			}
+			else
+			{
+				foreach (SearchResultItem item in _searchResult.Items)
+				{
+					DataRow row = _grid.DataRows.AddNew();
+					// Sheets the download thread already has are drawn in orange.
+					if (App.DownloadThread.SheetExists(item.Sheet))
+					{
+						row.ForeColor = Color.Orange;
+					}
+					row.Cells[0].Value = item.Sheet.Title;
+					row.Cells[1].Value = item.Sheet.ArtistName;
+					row.Cells[2].Value = NameValueType.GetNameValueType(item.Sheet.Instrument, "Instruments").Name;
+					row.Cells[3].Value = NameValueType.GetNameValueType(item.Sheet.Type, "SheetTypes").Name;
+					row.Cells[4].Value = item.Sources;
+					row.Cells[5].Value = FileSizeUtility.GetFileSizeString(item.Sheet.FileLength);
+					row.Cells[6].Value = NameValueType.GetNameValueType(item.Sheet.Genre, "Genres").Name;
+					// Every row shares the same note image instance.
+					row.Cells[7].Value = result;
+
+                    // The tag keeps the sheet so later actions on a row can reach it.
+                    row.Tag = item.Sheet;
+					row.EndEdit();
+				}
+			}
+
+			Global.MainPage.Cursor = Cursors.Default;
+			_thread.Abort();
+		}
+	}
+}
