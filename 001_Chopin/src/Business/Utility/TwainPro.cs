@@ -135,7 +135,7 @@ namespace Chopin.Business.Utility
 			}
 		}
 
-		public Chopin.Common.PixelType PixelType
+		public PixelType PixelType
 		{
 			set
 			{
