@@ -41,6 +41,8 @@ namespace Chopin.Business
 		static App()
 		{
 			_service = new ChopinService();
+			if (System.Configuration.ConfigurationManager.AppSettings["ChopinServiceUrl"] != null)
+				_service.Url = System.Configuration.ConfigurationManager.AppSettings["ChopinServiceUrl"];
 			// Takes the first installed encoder whose MIME type is image/jpeg. If none matches,
 			// ImageCodecInfo stays null.
 			ImageCodecInfo[] imageEncoders = ImageCodecInfo.GetImageEncoders();

@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using Microsoft.Win32;
 
 namespace Chopin.Business
@@ -39,6 +40,49 @@ namespace Chopin.Business
 		protected short _tooltipTiming;
 		protected bool _useProxyAuthentication;
 		protected bool _useProxyServer;
+
+		/// <summary>
+		/// Loads what Save writes. Values come back as strings under Mono, so each is converted;
+		/// an absent value takes its first-run default.
+		/// </summary>
+		public Settings()
+		{
+			RegistryKey key = Registry.CurrentUser.CreateSubKey(@"Software\Velrator\Chopin");
+
+			_autoConnect = Convert.ToBoolean(key.GetValue("Auto Connect", false));
+			_autoShare = Convert.ToBoolean(key.GetValue("Auto Share", true));
+			_defaultGenre = Convert.ToByte(key.GetValue("Default Genre", 0));
+			_defaultInstrument = Convert.ToByte(key.GetValue("Default Instrument", 0));
+			_defaultSheetType = Convert.ToByte(key.GetValue("Default Sheet Type", 0));
+			_defaultSkin = Convert.ToString(key.GetValue("Default Skin", ""));
+			_eMail = Convert.ToString(key.GetValue("E-Mail", ""));
+			_enableSounds = Convert.ToBoolean(key.GetValue("Enable Sounds", false));
+			_enableTooltips = Convert.ToBoolean(key.GetValue("Enable Tooltips", true));
+			_isFirstRun = Convert.ToBoolean(key.GetValue("Is First Run", true));
+			_launchWhenWindowsStarts = Convert.ToBoolean(key.GetValue("Launch When Windows Starts", false));
+			// Callers append file names, so the folder ends with a path separator.
+			_libraryFolder = Convert.ToString(key.GetValue("Library Folder", Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), "My Sheets") + Path.DirectorySeparatorChar));
+			Directory.CreateDirectory(_libraryFolder);
+			_maxDownloads = Convert.ToByte(key.GetValue("Max Downloads", 3));
+			_maxSearchResults = Convert.ToInt16(key.GetValue("Max Search Results", 100));
+			_maxUploads = Convert.ToByte(key.GetValue("Max Uploads", 3));
+			_name = Convert.ToString(key.GetValue("Name", ""));
+			_nickName = Convert.ToString(key.GetValue("Nick Name", ""));
+			_port = Convert.ToInt16(key.GetValue("Port", 0));
+			_proxyPassword = Convert.ToString(key.GetValue("Proxy Password", ""));
+			_proxyPort = Convert.ToInt16(key.GetValue("Proxy Port", 0));
+			_proxyServer = Convert.ToString(key.GetValue("Proxy Server", ""));
+			_proxyUsername = Convert.ToString(key.GetValue("Proxy Username", ""));
+			_inboundSpeed = Convert.ToInt16(key.GetValue("Inbound Speed", 0));
+			_outboundSpeed = Convert.ToInt16(key.GetValue("Outbound Speed", 0));
+			_peerID = new Guid(Convert.ToString(key.GetValue("PID", Guid.NewGuid())));
+			_serialNumber = Convert.ToString(key.GetValue("Serial Number", ""));
+			_showSheetRequestInfoForm = Convert.ToBoolean(key.GetValue("Show Sheet Request Info Form", true));
+			_showTrialExpiredForm = Convert.ToBoolean(key.GetValue("Show Trial Expired Form", true));
+			_tooltipTiming = Convert.ToInt16(key.GetValue("Tooltip Timing", 0));
+			_useProxyAuthentication = Convert.ToBoolean(key.GetValue("Use Proxy Authentication", false));
+			_useProxyServer = Convert.ToBoolean(key.GetValue("Use Proxy Server", false));
+		}
 
 		public void Save()
 		{
@@ -205,8 +249,7 @@ namespace Chopin.Business
 		}
 
 		/// <summary>
-		/// Read-only here; nothing in this class assigns the peer id, so it stays Guid.Empty unless
-		/// it is set elsewhere.
+		/// Read-only; the constructor loads it, or makes a new one on the first run.
 		/// </summary>
 		public Guid PeerID
 		{

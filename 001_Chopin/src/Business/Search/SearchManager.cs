@@ -3,7 +3,6 @@ using System.Threading;
 using System.Drawing;
 using System.Windows.Forms;
 using Chopin.Common;
-using Chopin.Common.Search;
 using Chopin.Business.Utility;
 using Xceed.Grid;
 

@@ -140,7 +140,8 @@ namespace  Chopin.Business.Transfers {
         /// </returns>
         public String TempPath {
             get {
-                // For example <startup folder>\Temp\<guid>.pdf.
+                // For example <startup folder>\Temp\<guid>.pdf; the folder is made when missing.
+                Directory.CreateDirectory(Application.StartupPath + "\\Temp");
                 return Application.StartupPath + "\\Temp\\" + _guid + ".pdf";
             }
         }

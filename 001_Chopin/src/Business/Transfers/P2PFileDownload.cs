@@ -1,15 +1,9 @@
 using System;
 
 using Chopin.UI;
-using Chopin.Config;
 using Chopin.Common;
-using Chopin.Logging;
-using Chopin.Transfers;
-using Chopin.DataAccess;
 
-using Chopin.Sniff;
 using System.Windows.Forms;
-using Chopin.Documents;
 
 
 

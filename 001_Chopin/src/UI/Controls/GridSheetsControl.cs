@@ -389,6 +389,7 @@ namespace Chopin.UI.Controls
                 menu.AddItem("&Remove from library", new SmartItemClickEventHandler(this.mnuRemoveFromLibrary_Click), "delete2.png");
                 menu.AddItem("&Delete from disk", new SmartItemClickEventHandler(this.mnuRemoveFromDisk_Click), "harddisk_delete.png");
                 menu.AddItem("&Locate on disk", new SmartItemClickEventHandler(this.mnuLocate_Click), "cd_into.png");
+                menu.AddItem("&Send by E-Mail", new SmartItemClickEventHandler(this.mnuSendByEMail_Click));
 
                 // With several rows selected, items 4 and 5 are disabled. Their position depends
                 // on the order of the AddItem calls above, so inserting an item shifts which

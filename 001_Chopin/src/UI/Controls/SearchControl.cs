@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using System.Collections;
 using System.IO;
 
-using Xceed.Utils;
 using Xceed.Grid;
 using Xceed.Grid.Editors;
 using Xceed.SmartUI;

@@ -8,7 +8,7 @@ using Xceed.SmartUI.Controls.ToolBar;
 using Xceed.SmartUI.UIStyle;
 
 using Chopin.Business;
-using Chopin.Business.Global;
+using static Chopin.Business.Global;
 using Chopin.Business.Utility;
 
 namespace Chopin.UI.Controls

@@ -9,8 +9,6 @@ using Chopin.Business;
 using Chopin.Business.Transfers;
 using Chopin.Business.Transfers.States.Downloads;
 using Chopin.Business.Utility;
-using Chopin.Enums;
-using Chopin.UI.Streaming;
 
 using Xceed.Grid;
 using Xceed.Grid.Editors;
@@ -732,6 +730,9 @@ namespace Chopin.UI.Controls
 
 		private void TransfersControl_Load(object sender, System.EventArgs e)
 		{		
+			App.DownloadThread = new DownloadManager(gridDownloads);
+			App.UploadThread = new UploadManager(gridUploads);
+			App.DownloadThread.Initialize();
 		}
 	}
 }

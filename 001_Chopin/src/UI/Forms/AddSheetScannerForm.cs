@@ -6,8 +6,6 @@ using System.IO;
 
 using Chopin.UI.Controls;
 
-using Chopin.Business.Biz;
-using Chopin.Business.Common;
 using Chopin.Business.Utility;
 using Chopin.Common;
 
@@ -229,7 +227,8 @@ namespace Chopin.UI.Forms
                 // reuses a removed page's name. The 000 format pads to three digits, e.g. page 7
                 // becomes Scan007.jpg; past 999 it just widens.
                 string file = String.Format("{0}\\Scans\\{1}\\Scan{2:000}.jpg", Application.StartupPath, guid, scanCount);
-				frm.Image.Save(file);
+				using (FileStream stream = File.Create(file))
+					frm.Image.Save(stream, System.Drawing.Imaging.ImageFormat.Jpeg);
 
 				sheetFiles.Add(file);
 				lbFiles.Items.Add(Path.GetFileName(file));

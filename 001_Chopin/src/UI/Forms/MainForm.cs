@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using System.ComponentModel;
 using System.Drawing;
 using System.IO;
@@ -11,6 +12,7 @@ using Xceed.SmartUI.Controls.StatusBar;
 using Xceed.SmartUI.Controls.ToolBar;
 using Xceed.SmartUI.UIStyle;
 using Chopin.Business;
+using Chopin.Common;
 using Chopin.UI.Controls;
 using Chopin.Business.Utility;
 
@@ -83,6 +85,8 @@ namespace Chopin.UI.Forms
         private Xceed.SmartUI.Controls.MenuBar.SeparatorMenuItem separatorMenuItem8;
 		private Xceed.SmartUI.Controls.MenuBar.SeparatorMenuItem separatorMenuItem9;
 		private Xceed.SmartUI.Controls.MenuBar.MenuItem mnuChopinExit;
+		private Xceed.SmartUI.Controls.MenuBar.MenuItem mnuChopinConnect;
+		private Xceed.SmartUI.Controls.MenuBar.MenuItem mnuChopinMyRequests;
 		private Xceed.SmartUI.Controls.ExplorerTaskPane.Task task1;
 		private Xceed.SmartUI.Controls.ExplorerTaskPane.Task task2;
 		private Xceed.SmartUI.Controls.ExplorerTaskPane.Task tskAddSheetFolder;
@@ -210,6 +214,12 @@ namespace Chopin.UI.Forms
                 }
 			}
 
+			timerRefreshTransfersPanel.Start();
+			if (Global.Settings.AutoConnect)
+			{
+				ConnectToServer();
+			}
+
 			GC.Collect();
 		}
 
@@ -242,6 +252,8 @@ namespace Chopin.UI.Forms
             this.mnuLibraryExport = new Xceed.SmartUI.Controls.MenuBar.MenuItem();
             this.separatorMenuItem9 = new Xceed.SmartUI.Controls.MenuBar.SeparatorMenuItem();
             this.mnuChopinExit = new Xceed.SmartUI.Controls.MenuBar.MenuItem();
+            this.mnuChopinConnect = new Xceed.SmartUI.Controls.MenuBar.MenuItem();
+            this.mnuChopinMyRequests = new Xceed.SmartUI.Controls.MenuBar.MenuItem();
             this.mnuView = new Xceed.SmartUI.Controls.MenuBar.MainMenuItem();
             this.mnuViewToolbar = new Xceed.SmartUI.Controls.MenuBar.CheckMenuItem();
             this.mnuViewStatusBar = new Xceed.SmartUI.Controls.MenuBar.CheckMenuItem();
@@ -331,6 +343,9 @@ namespace Chopin.UI.Forms
             this.mnuLibraryFix,
             this.mnuLibraryImport,
             this.mnuLibraryExport,
+            this.separatorMenuItem8,
+            this.mnuChopinConnect,
+            this.mnuChopinMyRequests,
             this.separatorMenuItem9,
             this.mnuChopinExit});
             this.mnuLibrary.Text = "&Chopin";
@@ -391,6 +406,18 @@ namespace Chopin.UI.Forms
             this.mnuLibraryExport.Text = "&Export...";
             this.mnuLibraryExport.ToolTipText = "Export your library file.";
             this.mnuLibraryExport.Click += new Xceed.SmartUI.SmartItemClickEventHandler(this.mnuLibraryExportSheets_Click);
+            // 
+            // mnuChopinConnect
+            // 
+            this.mnuChopinConnect.Text = "&Connect";
+            this.mnuChopinConnect.ToolTipText = "Connects to or disconnects from the Chopin server.";
+            this.mnuChopinConnect.Click += new Xceed.SmartUI.SmartItemClickEventHandler(this.mnuChopinConnect_Click);
+            // 
+            // mnuChopinMyRequests
+            // 
+            this.mnuChopinMyRequests.Text = "My &Requests...";
+            this.mnuChopinMyRequests.ToolTipText = "Shows the sheets you have requested.";
+            this.mnuChopinMyRequests.Click += new Xceed.SmartUI.SmartItemClickEventHandler(this.mnuChopinMyRequests_Click);
             // 
             // mnuChopinExit
             // 
@@ -789,10 +816,12 @@ namespace Chopin.UI.Forms
             // timerRefreshPeer
             // 
             this.timerRefreshPeer.Interval = 120000;
+            this.timerRefreshPeer.Tick += new System.EventHandler(this.timerRefreshPeer_Tick);
             // 
             // timerRefreshTransfersPanel
             // 
             this.timerRefreshTransfersPanel.Interval = 1000;
+            this.timerRefreshTransfersPanel.Tick += new System.EventHandler(this.timerRefreshTransfersPanel_Tick);
             // 
             // openFileDialog
             // 
@@ -836,6 +865,7 @@ namespace Chopin.UI.Forms
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
             this.Text = "Chopin Express";
             this.Load += new System.EventHandler(this.MainForm_Load);
+            this.Closed += new System.EventHandler(this.MainForm_Closed);
             ((System.ComponentModel.ISupportInitialize)(this.menuBar)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.toolBar)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.statusBar)).EndInit();
@@ -1099,6 +1129,124 @@ namespace Chopin.UI.Forms
 			tskTotalSheets.Text = "Total Sheets: " + Global.Library.SheetsCount;
 			tskSharedSheets.Text = "Shared Sheets: " + Global.Library.SharedSheetsCount;
             tskLibrarySize.Text = "Library Size: " + FileSizeUtility.GetFileSizeString(Global.Library.Size);
+		}
+
+		private void ConnectToServer()
+		{
+			try
+			{
+				App.Connect();
+				App.PublishSheets();
+				VersionPolicy policy = App.GetVersionPolicy();
+				if (policy.NeedsUpgrade && QuestionMessageBox.Show(policy.Description) == DialogResult.Yes)
+				{
+					App.OpenUrl(policy.Url);
+				}
+				mnuChopinConnect.Text = "&Disconnect";
+				timerRefreshPeer.Start();
+				timerRefreshPeer_Tick(this, EventArgs.Empty);
+			}
+			catch (System.Net.WebException web)
+			{
+				Global.IsConnected = false;
+				if (web.Status == System.Net.WebExceptionStatus.ProtocolError)
+				{
+					ErrorMessageBox.Show("Service is under reconstruction. Please try again in a few hours...");
+				}
+				else
+				{
+					ErrorMessageBox.Show("Could not connect to the Chopin server.\n\nMake sure you are connected to Internet and your proxy settings are correct. To change proxy settings, go to Options > Settings > Firewall...");
+				}
+			}
+		}
+
+		private void mnuChopinConnect_Click(object sender, Xceed.SmartUI.SmartItemClickEventArgs e)
+		{
+			if (!Global.IsConnected)
+			{
+				ConnectToServer();
+				return;
+			}
+			timerRefreshPeer.Stop();
+			mnuChopinConnect.Text = "&Connect";
+			pnlOnlineUsers.Text = pnlSheets.Text = "";
+			try
+			{
+				App.Disconnect();
+			}
+			catch (System.Net.WebException)
+			{
+			}
+		}
+
+		private void mnuChopinMyRequests_Click(object sender, Xceed.SmartUI.SmartItemClickEventArgs e)
+		{
+			new MyRequestsForm().ShowDialog();
+		}
+
+		private void timerRefreshPeer_Tick(object sender, EventArgs e)
+		{
+			if (!Global.IsConnected)
+			{
+				return;
+			}
+			try
+			{
+				App.Refresh();
+				App.PublishSheets();
+				Statistics statistics = App.GetStatistics();
+				pnlOnlineUsers.Text = "Online Users: " + statistics.Peers;
+				pnlSheets.Text = "Shared Sheets: " + statistics.SharedSheetsCount;
+
+				SheetRequest[] received = App.GetReceivedSheetRequests();
+				if (received.Length > 0)
+				{
+					ReceivedRequestsForm requestsForm = new ReceivedRequestsForm(new ArrayList(received));
+					if (!requestsForm.IsDisposed)
+					{
+						requestsForm.Show();
+					}
+				}
+
+				ArrayList responses = new ArrayList();
+				foreach (SheetRequest request in App.GetRespondedSheetRequests())
+				{
+					if (!App.DownloadThread.RequestExists(request.ID))
+					{
+						responses.Add(request);
+					}
+				}
+				if (responses.Count > 0)
+				{
+					new ReceivedResponsesForm(responses).Show();
+				}
+			}
+			catch (System.Net.WebException)
+			{
+			}
+		}
+
+		private void timerRefreshTransfersPanel_Tick(object sender, EventArgs e)
+		{
+			pnlTransfers.Text = String.Format("Down: {0:0.0} KB/s  Up: {1:0.0} KB/s", App.DownloadThread.TotalTransferRates, App.UploadThread.TotalTransferRates);
+		}
+
+		private void MainForm_Closed(object sender, EventArgs e)
+		{
+			timerRefreshPeer.Stop();
+			timerRefreshTransfersPanel.Stop();
+			App.DownloadThread.Abort();
+			App.UploadThread.Abort();
+			if (Global.IsConnected)
+			{
+				try
+				{
+					App.Disconnect();
+				}
+				catch (System.Net.WebException)
+				{
+				}
+			}
 		}
 
         private void tskAddSheetFolder_Click(object sender, Xceed.SmartUI.SmartItemClickEventArgs e)

@@ -7,11 +7,6 @@ using Xceed.SmartUI;
 using Xceed.SmartUI.Controls;
 using Xceed.SmartUI.Controls.ExplorerTaskPane;
 using Xceed.SmartUI.Controls.ToolBar;
-using Xceed.SmartUI.Designers.ControlDesigner;
-using Xceed.SmartUI.Designers.ControlDesigner.CollectionEditors;
-using Xceed.SmartUI.UIStyles;
-using Xceed.SmartUI.Util;
-using Xceed.SmartUI.Xml;
 using Xceed.Editors;
 using System.Collections;
 
@@ -311,7 +306,7 @@ namespace Chopin.UI.Forms
 				// sets.
 				if ( !(bool) row.Cells[ column4.Index ].Value )
 				{
-					Chopin.Business.App.PostSheetResponse( sheetRequest.ID, Chopin.Common.SheetResponseStatus.Upload );
+					Chopin.Business.App.PostSheetResponse( sheetRequest.ID, Chopin.Common.SheetResponseStatus.Rejected );
 				}
 				else
 				{
@@ -321,7 +316,7 @@ namespace Chopin.UI.Forms
 					Chopin.Business.Transfers.CSFileUpload upload = 
 						new Chopin.Business.Transfers.CSFileUpload( sheetRequest, 
 						sheet, 
-						new Chopin.UI.Forms.GridDataRowWrapper( Chopin.Business.Global.TransfersPage.UploadsGrid,
+						new Chopin.UI.GridDataRowWrapper( Chopin.Business.Global.TransfersPage.UploadsGrid,
 						Chopin.Business.Global.TransfersPage.UploadsGrid.DataRows.AddNew() ) );
 
 					Chopin.Business.App.UploadThread.Add( upload );

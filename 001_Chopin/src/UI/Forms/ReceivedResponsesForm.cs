@@ -263,7 +263,7 @@ namespace Chopin.UI.Forms
 				// its visible position 0.
 				if (!((bool)row.Cells[3].Value))
 				{
-					Chopin.Business.App.UpdateSheetRequest(request.ID, Chopin.Common.SheetRequestStatus.Rejected);
+					Chopin.Business.App.UpdateSheetRequest(request.ID, Chopin.Common.SheetRequestStatus.Canceled);
 					continue;
 				}
 				// Each checked sheet gets its own new row in the transfers downloads grid, which

@@ -41,10 +41,10 @@ namespace  Chopin.Business.Transfers.States.Downloads {
                 // Starts at BytesTransferred and writes to the temp file that base.Transfer opened
                 // for appending.
                 _client.ReceiveFile(name, _fileDownload.BytesTransferred, _fileDownload.FileStream);
-                // The remote file is deleted and the request marked Completed only after the whole
+                // The remote file is deleted and the request marked Downloaded only after the whole
                 // file has been received.
                 _client.DeleteFile(name);
-                App.UpdateSheetRequest(_fileDownload.Request.ID, Common.SheetRequestStatus.Completed);
+                App.UpdateSheetRequest(_fileDownload.Request.ID, Common.SheetRequestStatus.Downloaded);
                 // Adds the file to the byte count that the credit check subtracts.
                 Global.Identity.BytesReceived += (int)_fileDownload.Sheet.FileLength;
                 _fileDownload.FileStream.Close();

@@ -1,6 +1,5 @@
 using System;
 
-using Chopin.Business.States;
 using Chopin.Business.Utility;
 using Chopin.Common;
 
@@ -10,7 +9,7 @@ namespace Chopin.Business.Transfers.States.Uploads
 {
 	/// <summary>
 	/// Upload state that sends a sheet to the server over FTP, then reports the response as
-	/// Uploading and completes the upload.
+	/// Accepted and completes the upload.
 	/// </summary>
 	public class CSUploadingState : UploadingState
 	{
@@ -48,7 +47,7 @@ namespace Chopin.Business.Transfers.States.Uploads
 				if (!FileExists(fileUri))
 					_client.SendFile(Global.Settings.LibraryFolder + _fileUpload.Sheet.FileName, fileUri);
 
-				App.PostSheetResponse(_fileUpload.Request.ID, SheetResponseStatus.Uploading);
+				App.PostSheetResponse(_fileUpload.Request.ID, SheetResponseStatus.Accepted);
 				Global.Identity.BytesSent += (int) _fileUpload.Sheet.FileLength;
 
 				_fileUpload.Complete();
