@@ -63,17 +63,17 @@ namespace Xceed.SmartUI
 		internal ToolStripItem strip;	// view on a menu, tool or status strip
 		internal Control control;		// view on an explorer task pane
 
-		public SmartItem() { Items = new SmartItemCollection(this, ItemsChanged); }
+		public SmartItem() { Items = new SmartItemCollection(this, () => OnOwnerThread(ItemsChanged)); }
 		public SmartItem(string text) : this() { this.text = text; }
 
 		public SmartItemCollection Items { get; }
 		public object Tag { get; set; }
-		public string Text { get => text; set { text = value; Sync(); } }
-		public Image Image { get => image; set { image = value; Sync(); } }
-		public string ToolTipText { get => tip; set { tip = value; Sync(); } }
-		public bool Visible { get => visible; set { visible = value; Sync(); } }
-		public bool Enabled { get => enabled; set { enabled = value; Sync(); } }
-		public Font Font { get => font ?? Tahoma; set { font = value; Sync(); } }
+		public string Text { get => text; set { text = value; OnOwnerThread(Sync); } }
+		public Image Image { get => image; set { image = value; OnOwnerThread(Sync); } }
+		public string ToolTipText { get => tip; set { tip = value; OnOwnerThread(Sync); } }
+		public bool Visible { get => visible; set { visible = value; OnOwnerThread(Sync); } }
+		public bool Enabled { get => enabled; set { enabled = value; OnOwnerThread(Sync); } }
+		public Font Font { get => font ?? Tahoma; set { font = value; OnOwnerThread(Sync); } }
 		public virtual Rectangle Bounds => strip != null ? strip.Bounds : control != null ? control.Bounds : Rectangle.Empty;
 
 		public event SmartItemClickEventHandler Click;
@@ -102,6 +102,17 @@ namespace Xceed.SmartUI
 				if (control == null) { control = CreateView(); Sync(); }
 				return control;
 			}
+		}
+
+		// Items change from worker threads too (the library's events): the views are then updated on
+		// the thread that owns them.
+		internal virtual Control Owner => control ?? strip?.Owner;
+
+		internal void OnOwnerThread(MethodInvoker update)
+		{
+			Control owner = Owner;
+			if (owner != null && owner.IsHandleCreated && owner.InvokeRequired) owner.BeginInvoke(update);
+			else update();
 		}
 
 		internal virtual ToolStripItem CreateStrip() => new ToolStripMenuItem();
@@ -592,12 +603,14 @@ namespace Xceed.SmartUI.Controls.TreeView
 
 		public Node(string text) : base(text) { node.Tag = this; Sync(); }
 
-		public bool Expanded { get => expanded; set { expanded = value; Sync(); } }
+		public bool Expanded { get => expanded; set { expanded = value; OnOwnerThread(Sync); } }
 		public bool Selected => node.TreeView != null && node.TreeView.SelectedNode == node;
 
 		public void Select() { if (node.TreeView != null) node.TreeView.SelectedNode = node; }
 
 		protected override void ItemsChanged() { SmartTreeView.Attach(node.Nodes, Items); Sync(); }
+
+		internal override Control Owner => node.TreeView;
 
 		internal override void Sync()
 		{

@@ -865,7 +865,7 @@ namespace Chopin.UI.Forms
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
             this.Text = "Chopin Express";
             this.Load += new System.EventHandler(this.MainForm_Load);
-            this.Closed += new System.EventHandler(this.MainForm_Closed);
+            this.Closing += new System.ComponentModel.CancelEventHandler(this.MainForm_Closing);
             ((System.ComponentModel.ISupportInitialize)(this.menuBar)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.toolBar)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.statusBar)).EndInit();
@@ -1190,6 +1190,8 @@ namespace Chopin.UI.Forms
 			{
 				return;
 			}
+			// Stopped while the request dialogs are open, so a tick does not show them twice.
+			timerRefreshPeer.Stop();
 			try
 			{
 				App.Refresh();
@@ -1204,7 +1206,7 @@ namespace Chopin.UI.Forms
 					ReceivedRequestsForm requestsForm = new ReceivedRequestsForm(new ArrayList(received));
 					if (!requestsForm.IsDisposed)
 					{
-						requestsForm.Show();
+						requestsForm.ShowDialog();
 					}
 				}
 
@@ -1218,11 +1220,15 @@ namespace Chopin.UI.Forms
 				}
 				if (responses.Count > 0)
 				{
-					new ReceivedResponsesForm(responses).Show();
+					new ReceivedResponsesForm(responses).ShowDialog();
 				}
 			}
 			catch (System.Net.WebException)
 			{
+			}
+			finally
+			{
+				timerRefreshPeer.Enabled = Global.IsConnected;
 			}
 		}
 
@@ -1231,7 +1237,7 @@ namespace Chopin.UI.Forms
 			pnlTransfers.Text = String.Format("Down: {0:0.0} KB/s  Up: {1:0.0} KB/s", App.DownloadThread.TotalTransferRates, App.UploadThread.TotalTransferRates);
 		}
 
-		private void MainForm_Closed(object sender, EventArgs e)
+		private void MainForm_Closing(object sender, CancelEventArgs e)
 		{
 			timerRefreshPeer.Stop();
 			timerRefreshTransfersPanel.Stop();
