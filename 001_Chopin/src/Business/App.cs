@@ -40,9 +40,12 @@ namespace Chopin.Business
 		/// </summary>
 		static App()
 		{
+			// Read before the proxy is built: under Mono, building it in a domain other than the
+			// default one (as a test runner's) swaps the configuration system and appSettings read empty.
+			string url = System.Configuration.ConfigurationManager.AppSettings["ChopinServiceUrl"];
 			_service = new ChopinService();
-			if (System.Configuration.ConfigurationManager.AppSettings["ChopinServiceUrl"] != null)
-				_service.Url = System.Configuration.ConfigurationManager.AppSettings["ChopinServiceUrl"];
+			if (url != null)
+				_service.Url = url;
 			// Takes the first installed encoder whose MIME type is image/jpeg. If none matches,
 			// ImageCodecInfo stays null.
 			ImageCodecInfo[] imageEncoders = ImageCodecInfo.GetImageEncoders();

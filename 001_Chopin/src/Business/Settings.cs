@@ -79,7 +79,7 @@ namespace Chopin.Business
 			_serialNumber = Convert.ToString(key.GetValue("Serial Number", ""));
 			_showSheetRequestInfoForm = Convert.ToBoolean(key.GetValue("Show Sheet Request Info Form", true));
 			_showTrialExpiredForm = Convert.ToBoolean(key.GetValue("Show Trial Expired Form", true));
-			_tooltipTiming = Convert.ToInt16(key.GetValue("Tooltip Timing", 0));
+			_tooltipTiming = Convert.ToInt16(key.GetValue("Tooltip Timing", 500));
 			_useProxyAuthentication = Convert.ToBoolean(key.GetValue("Use Proxy Authentication", false));
 			_useProxyServer = Convert.ToBoolean(key.GetValue("Use Proxy Server", false));
 		}

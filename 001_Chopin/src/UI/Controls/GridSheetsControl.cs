@@ -284,12 +284,15 @@ namespace Chopin.UI.Controls
         {            
             // With more than one row selected the user can cancel. Answering yes opens one viewer
             // per selected sheet. A single selection opens without asking.
-            if (gridSheets.SelectedRows.Count > 1 && Business.Utility.QuestionMessageBox.Show("Do you want to open all the selected sheets together?") == DialogResult.No)
+            // The selection is copied before the question: under Mono, disabling the form for the
+            // dialog refreshes the pages, which refills the grid and clears the selection.
+            ArrayList rows = new ArrayList(gridSheets.SelectedRows);
+            if (rows.Count > 1 && Business.Utility.QuestionMessageBox.Show("Do you want to open all the selected sheets together?") == DialogResult.No)
             {
                 return;
             }
             dsLibrary.SheetsRow sheet;
-            foreach (Xceed.Grid.DataRow row in gridSheets.SelectedRows)
+            foreach (Xceed.Grid.DataRow row in rows)
             {
                 sheet = (dsLibrary.SheetsRow) row.Tag;
                 if (sheet != null)
@@ -555,12 +558,13 @@ namespace Chopin.UI.Controls
         {
             string fromArea = removeFromDisk ? "disk" : "library";
             string message = "Are you sure you want to remove selected sheet(s) from the " + fromArea + "?";
+            // The selection is copied first. RemoveSheet on the library can change the grid while
+            // the loop runs, for example through CleanGrid, and that would change SelectedRows
+            // during enumeration; under Mono, disabling the form for the question refreshes the
+            // pages, which refills the grid and clears the selection.
+            ArrayList rows = new ArrayList(gridSheets.SelectedRows);
             if (Business.Utility.QuestionMessageBox.Show(message, "Confirmation") == DialogResult.Yes)
             {
-                // The selection is copied first. RemoveSheet on the library can change the grid
-                // while the loop runs, for example through CleanGrid, and that would change
-                // SelectedRows during enumeration.
-                ArrayList rows = new ArrayList(gridSheets.SelectedRows);
                 for (int i = 0; i < rows.Count; ++i)
                 {
                     try
