@@ -270,11 +270,18 @@ namespace Xceed.SmartUI.Controls.MenuBar
 		// The bounds of the drop-down the popup opens.
 		public override Rectangle Bounds => new Rectangle(Point.Empty, Menu.GetPreferredSize(Size.Empty));
 
+		// The item views move from the item's own drop-down to this menu; they leave the first
+		// one explicitly, so that they draw in the second.
 		ContextMenuStrip Menu
 		{
 			get
 			{
-				if (menu == null) { menu = new ContextMenuStrip { ShowItemToolTips = true, Font = Tahoma }; Fill(menu.Items, Items); }
+				if (menu == null)
+				{
+					menu = new ContextMenuStrip { ShowItemToolTips = true, Font = Tahoma };
+					if (strip is ToolStripDropDownItem d) d.DropDownItems.Clear();
+					Fill(menu.Items, Items);
+				}
 				return menu;
 			}
 		}
