@@ -24,29 +24,16 @@ namespace Chopin.Tests
 		readonly string _source = Path.Combine(Path.GetTempPath(), "chopin-src-" + Guid.NewGuid().ToString("N")) + Path.DirectorySeparatorChar;
 		readonly ArrayList _before = new ArrayList(Global.Library.Sheets);
 		readonly byte _defaultGenre = Global.Settings.DefaultGenre;
-		readonly ArrayList _messages = new ArrayList();
-		readonly Timer _timer = new Timer();
+		readonly MessageBoxCloser _closer = new MessageBoxCloser();
 
 		public AddSheetFormsTests()
 		{
 			Directory.CreateDirectory(_source);
-			// Closes each message box the forms show and keeps its text.
-			_timer.Interval = 50;
-			_timer.Tick += delegate
-			{
-				foreach (Form form in new ArrayList(Application.OpenForms))
-					if (form.GetType().Name == "MessageBoxForm")
-					{
-						_messages.Add(form.GetType().GetField("msgbox_text", Private).GetValue(form));
-						form.Close();
-					}
-			};
-			_timer.Start();
 		}
 
 		public void Dispose()
 		{
-			_timer.Dispose();
+			_closer.Dispose();
 			foreach (dsLibrary.SheetsRow sheet in Global.Library.Sheets)
 				if (!_before.Contains(sheet))
 					Global.Library.RemoveSheet(sheet, false);
@@ -89,7 +76,7 @@ namespace Chopin.Tests
 			Click(form, "btnOK");
 			Get<TextBox>(form, "txtTitle").Text = "nocturne in e FLAT";
 			Click(form, "btnOK");
-			Assert.Equal(new object[] { "Enter the title of the sheet!", "Add the file(s) of the sheet!" }, _messages.ToArray());
+			Assert.Equal(new object[] { "Enter the title of the sheet!", "Add the file(s) of the sheet!" }, _closer.Messages.ToArray());
 			Assert.Empty(Added());
 
 			string pdf = Pdf(_source, "nocturne.pdf");
@@ -162,7 +149,7 @@ namespace Chopin.Tests
 			Get<ComboBox>(form, "ddlArtists").Text = "Chopin";
 			Click(form, "btnOK");
 
-			Assert.Equal(new object[] { "Choose an existing folder!", "There is no PDF file in this folder!", "2 sheet(s) were added to the library." }, _messages.ToArray());
+			Assert.Equal(new object[] { "Choose an existing folder!", "There is no PDF file in this folder!", "2 sheet(s) were added to the library." }, _closer.Messages.ToArray());
 			ArrayList titles = new ArrayList();
 			foreach (dsLibrary.SheetsRow sheet in Added())
 			{
@@ -182,7 +169,7 @@ namespace Chopin.Tests
 			Get<ComboBox>(form, "ddlPixelTypes").SelectedIndex = 0;
 			Click(form, "btnScan");
 
-			Assert.Empty(_messages);
+			Assert.Empty(_closer.Messages);
 			Assert.Equal(PixelFormat.Format1bppIndexed, form.Image.PixelFormat);
 			Assert.Equal(826, form.Image.Width);
 			Assert.True(Get<Button>(form, "btnOK").Enabled);
@@ -201,7 +188,7 @@ namespace Chopin.Tests
 			SheetViewerForm form = new SheetViewerForm(sheet);
 			Get<TextBox>(form, "txtTitle").Text = " ";
 			Click(form, "btnSave");
-			Assert.Equal(new object[] { "Enter the title of the sheet!" }, _messages.ToArray());
+			Assert.Equal(new object[] { "Enter the title of the sheet!" }, _closer.Messages.ToArray());
 			Assert.Equal("Nocturne", sheet.Title);
 
 			Get<TextBox>(form, "txtTitle").Text = "the end of the night";
@@ -228,8 +215,8 @@ namespace Chopin.Tests
 			Get<TextBox>(form, "txtTo").Text = "friend@example.org";
 			Click(form, "btnSend");
 
-			Assert.Equal("Enter the sender's and the recipient's e-mail addresses!", _messages[0]);
-			Assert.Equal(2, _messages.Count);
+			Assert.Equal("Enter the sender's and the recipient's e-mail addresses!", _closer.Messages[0]);
+			Assert.Equal(2, _closer.Messages.Count);
 			Assert.True(form.Visible);
 			form.Close();
 		}

@@ -18,29 +18,16 @@ namespace Chopin.Tests
 		readonly GlobalScope _scope = new GlobalScope();
 		readonly FieldInfo[] _fields = typeof(Settings).GetFields(Private);
 		readonly object[] _settings;
-		readonly ArrayList _messages = new ArrayList();
-		readonly Timer _timer = new Timer();
+		readonly MessageBoxCloser _closer = new MessageBoxCloser();
 
 		public FormsTests()
 		{
 			_settings = Array.ConvertAll(_fields, f => f.GetValue(Global.Settings));
-			// Closes each message box the forms show and keeps its text.
-			_timer.Interval = 50;
-			_timer.Tick += delegate
-			{
-				foreach (Form form in new ArrayList(Application.OpenForms))
-					if (form.GetType().Name == "MessageBoxForm")
-					{
-						_messages.Add(form.GetType().GetField("msgbox_text", Private).GetValue(form));
-						form.Close();
-					}
-			};
-			_timer.Start();
 		}
 
 		public void Dispose()
 		{
-			_timer.Dispose();
+			_closer.Dispose();
 			for (int i = 0; i < _fields.Length; i++)
 				_fields[i].SetValue(Global.Settings, _settings[i]);
 			_scope.Dispose();
@@ -72,7 +59,7 @@ namespace Chopin.Tests
 			Click(form, "btnRegister");
 			form.Close();
 
-			Assert.Equal(new object[] { "Please enter your serial number, full name and e-mail address." }, _messages.ToArray());
+			Assert.Equal(new object[] { "Please enter your serial number, full name and e-mail address." }, _closer.Messages.ToArray());
 			Assert.Equal(serial, Global.Settings.SerialNumber);
 		}
 
@@ -107,7 +94,7 @@ namespace Chopin.Tests
 				Get<CheckBox>(form, "chkStartWithWindows").Checked = false;
 				Get<CheckBox>(form, "chkUseProxyServer").Checked = true;
 				Click(form, "btnOK");
-				Assert.Equal(new object[] { "Please enter the proxy server." }, _messages.ToArray());
+				Assert.Equal(new object[] { "Please enter the proxy server." }, _closer.Messages.ToArray());
 				Assert.NotEqual(DialogResult.OK, form.DialogResult);
 				Assert.NotNull(RunValue());
 

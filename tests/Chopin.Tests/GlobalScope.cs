@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 using System.Windows.Forms;
@@ -70,6 +71,35 @@ namespace Chopin.Tests
 					File.Move(file + ".testsave", file);
 			}
 			Directory.Delete(Folder, true);
+		}
+	}
+
+	/// <summary>
+	/// Closes each message box the forms show while it lives and keeps its text.
+	/// </summary>
+	public class MessageBoxCloser : IDisposable
+	{
+		public readonly ArrayList Messages = new ArrayList();
+		readonly Timer _timer = new Timer();
+
+		public MessageBoxCloser()
+		{
+			_timer.Interval = 50;
+			_timer.Tick += delegate
+			{
+				foreach (Form form in new ArrayList(Application.OpenForms))
+					if (form.GetType().Name == "MessageBoxForm")
+					{
+						Messages.Add(form.GetType().GetField("msgbox_text", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(form));
+						form.Close();
+					}
+			};
+			_timer.Start();
+		}
+
+		public void Dispose()
+		{
+			_timer.Dispose();
 		}
 	}
 }

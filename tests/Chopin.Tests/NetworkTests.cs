@@ -85,8 +85,7 @@ namespace Chopin.Tests
 		readonly ChopinService _other = new ChopinService();
 		readonly Guid _otherID = Guid.NewGuid();
 		readonly ServerScope _server;
-		readonly ArrayList _messages = new ArrayList();
-		readonly System.Windows.Forms.Timer _timer = new System.Windows.Forms.Timer();
+		readonly MessageBoxCloser _closer = new MessageBoxCloser();
 
 		public NetworkTests()
 		{
@@ -96,6 +95,7 @@ namespace Chopin.Tests
 			}
 			catch
 			{
+				_closer.Dispose();
 				_scope.Dispose();
 				throw;
 			}
@@ -103,23 +103,11 @@ namespace Chopin.Tests
 			// As TransfersControl_Load joins them.
 			App.DownloadThread = new DownloadManager(Global.TransfersPage.DownloadsGrid);
 			App.UploadThread = new UploadManager(Global.TransfersPage.UploadsGrid);
-			// Closes each message box the forms show and keeps its text (as FormsTests does).
-			_timer.Interval = 50;
-			_timer.Tick += delegate
-			{
-				foreach (Form form in new ArrayList(Application.OpenForms))
-					if (form.GetType().Name == "MessageBoxForm")
-					{
-						_messages.Add(form.GetType().GetField("msgbox_text", Private).GetValue(form));
-						form.Close();
-					}
-			};
-			_timer.Start();
 		}
 
 		public void Dispose()
 		{
-			_timer.Dispose();
+			_closer.Dispose();
 			if (Global.IsConnected)
 				App.Disconnect();
 			App.DownloadThread.Abort();
@@ -329,7 +317,7 @@ namespace Chopin.Tests
 					((TextBox)form.GetType().GetField(field[0], Private).GetValue(form)).Text = field[1];
 				Click(form, "btnRegister");
 
-				Assert.Equal(new object[] { "The serial number was not accepted. Please check it and try again." }, _messages.ToArray());
+				Assert.Equal(new object[] { "The serial number was not accepted. Please check it and try again." }, _closer.Messages.ToArray());
 				Assert.Equal("", Global.Settings.SerialNumber);
 				Assert.Equal("", new Settings().SerialNumber);
 			}

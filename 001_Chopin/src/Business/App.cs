@@ -59,19 +59,27 @@ namespace Chopin.Business
 				}
 				index++;
 			}
-			// A proxy is applied only when it is enabled, and credentials are attached only when
-			// authentication is enabled as well.
+			// A proxy is applied only when it is enabled.
 			if (Global.Settings.UseProxyServer)
 			{
-				WebProxy proxy = new WebProxy(Global.Settings.ProxyServer, Global.Settings.ProxyPort);
-				if (Global.Settings.UseProxyAuthentication)
-				{
-					proxy.Credentials = new NetworkCredential(Global.Settings.ProxyUsername, Global.Settings.ProxyPassword);
-				}
-				_service.Proxy = proxy;
+				_service.Proxy = SettingsProxy();
 			}
 			// The peer ID is copied here so that calls made before Connect already carry it.
 			Global.Identity.Guid = Global.Settings.PeerID;
+		}
+
+		/// <summary>
+		/// The proxy the settings name; credentials are attached only when authentication is
+		/// enabled as well.
+		/// </summary>
+		public static WebProxy SettingsProxy()
+		{
+			WebProxy proxy = new WebProxy(Global.Settings.ProxyServer, Global.Settings.ProxyPort);
+			if (Global.Settings.UseProxyAuthentication)
+			{
+				proxy.Credentials = new NetworkCredential(Global.Settings.ProxyUsername, Global.Settings.ProxyPassword);
+			}
+			return proxy;
 		}
 
 		public static void AddToWindowsStartup()

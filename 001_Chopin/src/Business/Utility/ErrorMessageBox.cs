@@ -21,5 +21,22 @@ namespace Chopin.Business.Utility
 		{
 			MessageBox.Show(text, caption, MessageBoxButtons.OK, MessageBoxIcon.Error);
 		}
+
+		/// <summary>
+		/// Reports a failed call to the Chopin server. ProtocolError means the server answered
+		/// with an error status. Any other status means no response was received, so the message
+		/// points to connection and proxy settings.
+		/// </summary>
+		public static void ShowConnectionError(System.Net.WebException web)
+		{
+			if (web.Status == System.Net.WebExceptionStatus.ProtocolError)
+			{
+				Show("Service is under reconstruction. Please try again in a few hours...");
+			}
+			else
+			{
+				Show("Could not connect to the Chopin server.\n\nMake sure you are connected to Internet and your proxy settings are correct. To change proxy settings, go to Options > Settings > Firewall...");
+			}
+		}
 	}
 }

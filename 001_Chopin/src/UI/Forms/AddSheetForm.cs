@@ -558,11 +558,19 @@ namespace Chopin.UI.Forms
 
 		private void btnBrowse_Click(object sender, System.EventArgs e)
 		{
+			BrowseSoundTrack(this, txtSoundTrack);
+		}
+
+		/// <summary>
+		/// Lets the user choose a sound track file and puts its path in the box.
+		/// </summary>
+		internal static void BrowseSoundTrack(IWin32Window owner, TextBox soundTrack)
+		{
 			OpenFileDialog dlg = new OpenFileDialog();
 			dlg.Filter = "Sound files (*.mp3;*.wav;*.wma;*.mid)|*.mp3;*.wav;*.wma;*.mid|All files (*.*)|*.*";
-			if (dlg.ShowDialog(this) == DialogResult.OK)
+			if (dlg.ShowDialog(owner) == DialogResult.OK)
 			{
-				txtSoundTrack.Text = dlg.FileName;
+				soundTrack.Text = dlg.FileName;
 			}
 		}
 

@@ -1149,14 +1149,7 @@ namespace Chopin.UI.Forms
 			catch (System.Net.WebException web)
 			{
 				Global.IsConnected = false;
-				if (web.Status == System.Net.WebExceptionStatus.ProtocolError)
-				{
-					ErrorMessageBox.Show("Service is under reconstruction. Please try again in a few hours...");
-				}
-				else
-				{
-					ErrorMessageBox.Show("Could not connect to the Chopin server.\n\nMake sure you are connected to Internet and your proxy settings are correct. To change proxy settings, go to Options > Settings > Firewall...");
-				}
+				ErrorMessageBox.ShowConnectionError(web);
 			}
 		}
 

@@ -289,17 +289,7 @@ namespace Chopin.UI.Forms
 			}
 			catch (System.Net.WebException web)
 			{
-				// ProtocolError means the server answered with an error status. Any other status
-				// means no response was received, so the message points to connection and proxy
-				// settings.
-				if (web.Status == System.Net.WebExceptionStatus.ProtocolError)
-				{
-					Business.Utility.ErrorMessageBox.Show("Service is under reconstruction. Please try again in a few hours...");
-				}
-				else
-				{
-					Business.Utility.ErrorMessageBox.Show("Could not connect to the Chopin server.\n\nMake sure you are connected to Internet and your proxy settings are correct. To change proxy settings, go to Options > Settings > Firewall...");
-				}
+				Business.Utility.ErrorMessageBox.ShowConnectionError(web);
 				// The form closes on any load failure, even if some rows were already added.
 				this.Close();
 			}

@@ -247,16 +247,7 @@ namespace Chopin.UI.Forms
 			}
 			catch (System.Net.WebException web)
 			{
-				// As MyRequestsForm reports it: ProtocolError means the server answered with an
-				// error status; any other status means it could not be reached.
-				if (web.Status == System.Net.WebExceptionStatus.ProtocolError)
-				{
-					ErrorMessageBox.Show("Service is under reconstruction. Please try again in a few hours...");
-				}
-				else
-				{
-					ErrorMessageBox.Show("Could not connect to the Chopin server.\n\nMake sure you are connected to Internet and your proxy settings are correct. To change proxy settings, go to Options > Settings > Firewall...");
-				}
+				ErrorMessageBox.ShowConnectionError(web);
 			}
 			catch (Exception ex)
 			{

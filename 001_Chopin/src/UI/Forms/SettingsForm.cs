@@ -1,7 +1,6 @@
 using System;
 using System.Drawing;
 using System.IO;
-using System.Net;
 using System.Windows.Forms;
 
 using Chopin.Business;
@@ -744,17 +743,7 @@ namespace Chopin.UI.Forms
 				App.RemoveFromWindowsStartup();
 			}
 
-			// The same proxy App's static constructor builds from the settings.
-			WebProxy proxy = null;
-			if (settings.UseProxyServer)
-			{
-				proxy = new WebProxy(settings.ProxyServer, settings.ProxyPort);
-				if (settings.UseProxyAuthentication)
-				{
-					proxy.Credentials = new NetworkCredential(settings.ProxyUsername, settings.ProxyPassword);
-				}
-			}
-			App.Proxy = proxy;
+			App.Proxy = settings.UseProxyServer ? App.SettingsProxy() : null;
 
 			// A new library folder takes the sheets with it; MoveSheets needs the form's handle,
 			// so it starts once the dialog has loaded.

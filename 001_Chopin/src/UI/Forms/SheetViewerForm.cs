@@ -329,12 +329,7 @@ namespace Chopin.UI.Forms
 
 		private void btnBrowse_Click(object sender, System.EventArgs e)
 		{
-			OpenFileDialog dlg = new OpenFileDialog();
-			dlg.Filter = "Sound files (*.mp3;*.wav;*.wma;*.mid)|*.mp3;*.wav;*.wma;*.mid|All files (*.*)|*.*";
-			if (dlg.ShowDialog(this) == DialogResult.OK)
-			{
-				txtSoundTrack.Text = dlg.FileName;
-			}
+			AddSheetForm.BrowseSoundTrack(this, txtSoundTrack);
 		}
 
 		private void btnOpen_Click(object sender, System.EventArgs e)
