@@ -90,7 +90,10 @@ namespace Xceed.Ftp
 		{
 			try { a(); }
 			catch (FtpException) { throw; }
-			catch (Exception ex) when (!(ex is System.Threading.ThreadAbortException)) { throw new FtpException(ex.Message, ex); }
+			// A failure that an abort of the calling thread caused (Close aborts a transfer's thread) is
+			// not one: the abort goes on.
+			catch (Exception) when ((System.Threading.Thread.CurrentThread.ThreadState & System.Threading.ThreadState.AbortRequested) != 0) { System.Threading.Thread.CurrentThread.Abort(); }
+			catch (Exception ex) { throw new FtpException(ex.Message, ex); }
 		}
 	}
 }

@@ -86,9 +86,16 @@ namespace Chopin.Tests
 		readonly Guid _otherID = Guid.NewGuid();
 		readonly ServerScope _server;
 		readonly MessageBoxCloser _closer = new MessageBoxCloser();
+		readonly MainForm _main = new MainForm();
 
 		public NetworkTests()
 		{
+			// A finished download hands its completion to the main window's thread, this one, and
+			// refreshes the pages, loaded as MainForm_Load shows them.
+			Assert.NotEqual(IntPtr.Zero, _main.Handle);
+			Global.MainPage = _main;
+			Global.LibraryPage.CreateControl();
+			Global.SharedSheetsPage.CreateControl();
 			try
 			{
 				_server = new ServerScope(_other);
@@ -115,6 +122,8 @@ namespace Chopin.Tests
 			App.DownloadThread = _downloads;
 			App.UploadThread = _uploads;
 			_server.Dispose();
+			Global.MainPage = null;
+			_main.Dispose();
 			foreach (dsLibrary.SheetsRow sheet in Global.Library.Sheets)
 				if (!_before.Contains(sheet))
 					Global.Library.RemoveSheet(sheet, false);
@@ -153,10 +162,10 @@ namespace Chopin.Tests
 		}
 
 		// A sheet of the other peer; FileName holds its path.
-		SheetWrapper Other(string title)
+		SheetWrapper Other(string title, int padding = 0)
 		{
 			string path = _scope.Folder + "other/" + title + ".pdf";
-			File.WriteAllText(path, "%PDF-1.4 " + title + " " + Guid.NewGuid());
+			File.WriteAllText(path, "%PDF-1.4 " + title + " " + Guid.NewGuid() + new string('-', padding));
 			SheetFile file = new SheetFile(path);
 			return new SheetWrapper { Title = title, ArtistName = "Chopin", FileHash = file.Hash, FileLength = file.Length, FileName = path, Genre = 1, Instrument = 2, Type = 3 };
 		}
@@ -188,6 +197,18 @@ namespace Chopin.Tests
 				items.Add(item.Name + " " + item.Size);
 			ftp.Disconnect();
 			return items;
+		}
+
+		// The other peer publishes the sheet, this one asks for it, and the other sends it to the
+		// store and accepts.
+		void Respond(SheetWrapper other)
+		{
+			_other.PublishSheets(new SheetWrapper[] { other }, _otherID);
+			Connect();
+			App.PostSheetRequest(new SheetRequest(Assert.Single(App.Search(Filter(Global.Identity.Guid, other.Title))), Global.Identity.Guid));
+			SheetRequest request = Assert.Single(_other.GetReceivedSheetRequests(_otherID));
+			Store(other.FileName, request.UniqueFileName);
+			_other.AddSheetResponse(request.ID, _otherID, SheetResponseStatus.Accepted);
 		}
 
 		[Fact]
@@ -262,17 +283,18 @@ namespace Chopin.Tests
 		public void ReceivedResponse_DownloadsAfterTheCreditCheck_ImportsTheSheetAndClosesTheRequest()
 		{
 			SheetWrapper other = Other("Ballade");
-			_other.PublishSheets(new SheetWrapper[] { other }, _otherID);
-			Connect();
-			App.PostSheetRequest(new SheetRequest(Assert.Single(App.Search(Filter(Global.Identity.Guid, "ballade"))), Global.Identity.Guid));
-			SheetRequest request = Assert.Single(_other.GetReceivedSheetRequests(_otherID));
-			Store(other.FileName, request.UniqueFileName);
-			_other.AddSheetResponse(request.ID, _otherID, SheetResponseStatus.Accepted);
+			Respond(other);
 
+			int thread = 0;
+			SheetManipulatedEventHandler added = delegate { thread = Thread.CurrentThread.ManagedThreadId; };
+			Global.Library.SheetManipulated += added;
 			Click(new ReceivedResponsesForm(new ArrayList(App.GetRespondedSheetRequests())), "btnDownload");
 			GridControl grid = Global.TransfersPage.DownloadsGrid;
 			WaitFor(() => "Completed".Equals(LastStatus(grid)));
+			Global.Library.SheetManipulated -= added;
 			Assert.Equal("Completed", LastStatus(grid));
+			// The library changed on the main window's thread, not the transfer's.
+			Assert.Equal(Thread.CurrentThread.ManagedThreadId, thread);
 			dsLibrary.SheetsRow sheet = Global.Library.GetSheet(other.FileHash);
 			Assert.Equal("Ballade", sheet.Title);
 			Assert.Equal(File.ReadAllText(other.FileName), File.ReadAllText(Global.Settings.LibraryFolder + sheet.FileName));
@@ -280,6 +302,43 @@ namespace Chopin.Tests
 			Assert.Empty(App.GetRespondedSheetRequests());
 			Assert.Empty(App.GetSentSheetRequests());
 			Assert.Empty(Store(null, null));
+		}
+
+		[Fact]
+		public void PausedDownload_StaysPaused_AndResumesToTheWholeFile()
+		{
+			SheetWrapper other = Other("Fantaisie", 2 << 20);
+			Respond(other);
+			// Each progress report waits for this thread to update the grid, so the pause comes on the way.
+			using GridControl grid = new GridControl();
+			Assert.NotEqual(IntPtr.Zero, grid.Handle);
+			FileDownload download = new CSFileDownload(Assert.Single(App.GetRespondedSheetRequests()), new GridDataRowWrapper(grid, grid.DataRows.AddNew()));
+			App.DownloadThread.Add(download);
+
+			WaitFor(() => download.BytesTransferred > 0);
+			Thread transfer = download.Thread;
+			download.Pause(true);
+			WaitFor(() => !transfer.IsAlive);
+			Assert.IsType<PausedState>(download.State);
+			Assert.InRange(new FileInfo(download.TempPath).Length, 1, other.FileLength - 1);
+
+			download.Resume();
+			WaitFor(() => download.State is DownloadCompletedState);
+			Assert.IsType<DownloadCompletedState>(download.State);
+			dsLibrary.SheetsRow sheet = Global.Library.GetSheet(other.FileHash);
+			Assert.Equal(File.ReadAllText(other.FileName), File.ReadAllText(Global.Settings.LibraryFolder + sheet.FileName));
+			Assert.Empty(App.GetRespondedSheetRequests());
+			Assert.Empty(Store(null, null));
+		}
+
+		[Fact]
+		public void CancelledDownload_ClosesItsRequest_SoItIsNotOfferedAgain()
+		{
+			Respond(Other("Berceuse"));
+			GridControl grid = Global.TransfersPage.DownloadsGrid;
+			FileDownload download = new CSFileDownload(Assert.Single(App.GetRespondedSheetRequests()), new GridDataRowWrapper(grid, grid.DataRows.AddNew()));
+			download.Cancel();
+			Assert.Empty(App.GetRespondedSheetRequests());
 		}
 
 		[Fact]

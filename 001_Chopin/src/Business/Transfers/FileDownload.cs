@@ -40,13 +40,20 @@ namespace  Chopin.Business.Transfers {
             Close();
             // The temp file is deleted only after Close has released its stream.
             File.Delete(TempPath);
+            // The request is closed on the server too, so that it is not offered for download again.
+            try {
+                App.UpdateSheetRequest(_request.ID, SheetRequestStatus.Canceled);
+            } catch (System.Net.WebException) {
+            }
         }
 
         /// <summary>
         /// Funció que finalitza una descàrrega i en modifica l'estat
         /// </summary>
         public void Complete() {
-            _state = new DownloadCompletedState(this);
+            // The completion changes the library and the pages and may ask a question, so it runs
+            // on the main window's thread.
+            Global.MainPage.Invoke(new MethodInvoker(delegate { _state = new DownloadCompletedState(this); }));
             Close();
         }
 
