@@ -176,6 +176,36 @@ namespace Chopin.Tests
 			form.Close();
 		}
 
+		[Fact]
+		public void FromScanner_KeepsTheScannedPagesAfterAMissingTitle_ThenAddsThem()
+		{
+			AddSheetScannerForm form = new AddSheetScannerForm();
+			// Scans a page in the dialog that Add opens.
+			Timer scan = new Timer { Interval = 50 };
+			scan.Tick += delegate
+			{
+				foreach (Form open in new ArrayList(Application.OpenForms))
+					if (open is ScanForm)
+					{
+						Get<Button>(open, "btnScan").PerformClick();
+						Get<Button>(open, "btnOK").PerformClick();
+					}
+			};
+			scan.Start();
+			form.Show();
+			Get<TabControl>(form, "tabControl1").SelectedIndex = 1;
+			Click(form, "btnAdd");
+			scan.Dispose();
+			Click(form, "btnOK");
+			Assert.Equal(new object[] { "Enter the title of the sheet!" }, _closer.Messages.ToArray());
+
+			Get<TextBox>(form, "txtTitle").Text = "Prelude";
+			Click(form, "btnOK");
+			Assert.Equal(new object[] { "Enter the title of the sheet!" }, _closer.Messages.ToArray());
+			dsLibrary.SheetsRow sheet = (dsLibrary.SheetsRow)Assert.Single(Added());
+			Assert.Equal(1, PdfReader.Open(_scope.Folder + sheet.FileName, PdfDocumentOpenMode.Import).PageCount);
+		}
+
 		dsLibrary.SheetsRow AddNocturne()
 		{
 			return Global.Library.AddSheet("Nocturne", "Chopin", "", Pdf(_scope.Folder, "Nocturne.pdf"), 1, 1, 1, "");

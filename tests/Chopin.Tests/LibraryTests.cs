@@ -131,6 +131,8 @@ namespace Chopin.Tests
 		{
 			string xml = GlobalScope.StartupFile("Library.xml");
 			string bak = GlobalScope.StartupFile("Library.bak");
+			// A new library writes its empty file at once, so Export finds one.
+			Assert.True(File.Exists(xml));
 			Add("Nocturne", "Chopin", "", 1);
 			Add("Ballade", "Chopin", "", 1);
 			dsLibrary backup = new dsLibrary();

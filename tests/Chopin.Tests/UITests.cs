@@ -58,7 +58,7 @@ namespace Chopin.Tests
 					}
 					else if (form is TrialPeriodForm || form is TrialPeriodExpiredForm)
 					{
-						_trials.Add(form.GetType().Name);
+						_trials.Add(form);
 						form.Close();
 					}
 				Button ok = _dialog == null ? null : Field<Button>(typeof(FileDialog), _dialog, "openSaveButton");
@@ -176,7 +176,7 @@ namespace Chopin.Tests
 
 			Assert.Same(main, Global.MainPage);
 			Assert.Equal("Chopin Express (Unregistered)", main.Text);
-			Assert.Equal(new object[] { "TrialPeriodForm" }, _trials.ToArray());
+			Assert.Equal(new[] { "TrialPeriodForm" }, _trials.Cast<Form>().Select(f => f.GetType().Name));
 			Assert.Equal(0, main.Controls.GetChildIndex(Global.LibraryPage));
 			Assert.Contains(Global.TransfersPage, main.Controls.Cast<Control>());
 			Assert.Equal(Xceed.SmartUI.UIStyle.UIStyle.Office2003, main.explorerBar.UIStyle);
@@ -190,7 +190,9 @@ namespace Chopin.Tests
 			Close(main);
 			File.Delete(GlobalScope.MarkerPath);
 			Start();
-			Assert.Equal(new object[] { "TrialPeriodForm", "TrialPeriodExpiredForm" }, _trials.ToArray());
+			Assert.Equal(new[] { "TrialPeriodForm", "TrialPeriodExpiredForm" }, _trials.Cast<Form>().Select(f => f.GetType().Name));
+			// Each dialog is disposed once closed, so that no finalizer lays it out later.
+			Assert.All(_trials.Cast<Form>(), f => Assert.True(f.IsDisposed));
 		}
 
 		[Fact]
@@ -217,6 +219,13 @@ namespace Chopin.Tests
 			byArtist.DoClick();
 			Assert.Equal(new object[] { nachtmusik, nocturne }, Shown(page.GridSheets).OrderBy(s => ((dsLibrary.SheetsRow)s).Title).ToArray());
 			Assert.Contains("Nachtmusik", Grid(page.GridSheets).DataRows.Select(r => r.Cells[0].Value));
+
+			// The Find tool shows its image on the toolbar and lists the sheets that match the box.
+			Tool find = Get<Tool>(page, "tlFind");
+			Assert.NotNull(find.Image);
+			Get<TextBoxTool>(page, "txtSearch").VirtualTextBox.Text = "nachtmusik";
+			find.DoClick();
+			Assert.Equal(new object[] { nachtmusik }, Shown(page.GridSheets));
 		}
 
 		[Fact]
@@ -292,6 +301,10 @@ namespace Chopin.Tests
 			Press(sheets, nocturne, "Shared");
 			Assert.True(nocturne.IsShared);
 			Assert.True(new Chopin.Business.Data.Library().GetSheet(nocturne.FileHash).IsShared);
+			// Saved once, so the backup that Fix restores holds the state before the tick.
+			dsLibrary backup = new dsLibrary();
+			backup.ReadXml(GlobalScope.StartupFile("Library.bak"));
+			Assert.False(backup.Sheets.Rows.Cast<dsLibrary.SheetsRow>().Single(s => s.FileHash == nocturne.FileHash).IsShared);
 
 			show.Items[1].DoClick();
 			Assert.Contains(nocturne, Shown(sheets));

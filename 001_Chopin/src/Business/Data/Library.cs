@@ -19,13 +19,15 @@ namespace Chopin.Business.Data
 		private dsLibrary _library;
 
 		/// <summary>
-		/// Reads Library.xml; without it the library starts empty.
+		/// Reads Library.xml; without it the library starts empty and writes its empty file.
 		/// </summary>
 		public Library()
 		{
 			_library = new dsLibrary();
 			if (File.Exists(FileName))
 				_library.ReadXml(FileName);
+			else
+				_library.WriteXml(FileName);
 		}
 
 		/// <summary>

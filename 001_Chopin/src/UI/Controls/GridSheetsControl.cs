@@ -243,10 +243,6 @@ namespace Chopin.UI.Controls
             // it as it is makes the checkbox inert, and gridSheets_EditLeft would never save a
             // share change.
             this.gridSheets.DataRowTemplate.Cells["Shared"].ReadOnly = false;
-            // The same handler is also attached to the template cell in InitializeComponent. The
-            // template keeps both subscriptions, so UpdateSheet can run twice for each edit.
-            this.gridSheets.DataRowTemplate.Cells["Shared"].EditLeft +=
-                new Xceed.Grid.EditLeftEventHandler(this.gridSheets_EditLeft);
             this.gridSheets.DataRowTemplate.VerticalAlignment =
                 Xceed.Grid.VerticalAlignment.Center;
 
@@ -459,7 +455,10 @@ namespace Chopin.UI.Controls
                     
                 case SheetFileType.PDF:
                 case SheetFileType.Image:
-                    new AddSheetForm(type).ShowDialog();
+                    using (AddSheetForm addSheetForm = new AddSheetForm(type))
+                    {
+                        addSheetForm.ShowDialog();
+                    }
                     break;
                 case SheetFileType.Scanner:                    
                     // Scanner input is checked again under the same trial condition, even when the
@@ -472,10 +471,16 @@ namespace Chopin.UI.Controls
                         }
                         return;
                     }
-                    new AddSheetScannerForm().ShowDialog();
+                    using (AddSheetScannerForm addSheetScannerForm = new AddSheetScannerForm())
+                    {
+                        addSheetScannerForm.ShowDialog();
+                    }
                     break;
                 case SheetFileType.Folder:                    
-                    new AddSheetFolderForm().ShowDialog();
+                    using (AddSheetFolderForm addSheetFolderForm = new AddSheetFolderForm())
+                    {
+                        addSheetFolderForm.ShowDialog();
+                    }
                     break;
             }
         }
@@ -588,7 +593,10 @@ namespace Chopin.UI.Controls
             string filePath = Business.Global.Settings.LibraryFolder + sheet.FileName;
             if (System.IO.File.Exists(filePath))
             {
-                new SendMailForm(sheet).ShowDialog();
+                using (SendMailForm sendMailForm = new SendMailForm(sheet))
+                {
+                    sendMailForm.ShowDialog();
+                }
             }
             else
             {

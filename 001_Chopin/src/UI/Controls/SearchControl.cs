@@ -532,8 +532,10 @@ namespace Chopin.UI.Controls
 				// Show a message box if needed.
 				if (Business.Global.Settings.ShowSheetRequestInfoForm)
 				{
-					Forms.SheetRequestInfoForm frm = new Forms.SheetRequestInfoForm();
-					frm.ShowDialog();
+					using (Forms.SheetRequestInfoForm frm = new Forms.SheetRequestInfoForm())
+					{
+						frm.ShowDialog();
+					}
 				}
 			}
 		}

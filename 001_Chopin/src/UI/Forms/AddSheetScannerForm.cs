@@ -219,7 +219,7 @@ namespace Chopin.UI.Forms
 
         protected override void btnAdd_Click(object sender, System.EventArgs e)
 		{
-			ScanForm frm = new ScanForm();
+			using (ScanForm frm = new ScanForm())
 			if(frm.ShowDialog() == DialogResult.OK)
 			{
                 scanCount++;
@@ -264,8 +264,12 @@ namespace Chopin.UI.Forms
             // The base handler runs first, while the scanned images still exist in the folder.
             base.btnOK_Click(sender, e);
 
-            string path = String.Format("{0}\\Scans\\{1}\\", Application.StartupPath, guid);
-            System.IO.Directory.Delete(path, true);
+            // The base sets DialogResult.OK only once the sheet was added; otherwise the pages stay.
+            if (this.DialogResult == DialogResult.OK)
+            {
+                string path = String.Format("{0}\\Scans\\{1}\\", Application.StartupPath, guid);
+                System.IO.Directory.Delete(path, true);
+            }
         }
 
         private void btnCancel_Click(object sender, System.EventArgs e)

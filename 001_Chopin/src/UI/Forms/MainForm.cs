@@ -195,21 +195,29 @@ namespace Chopin.UI.Forms
                     // title still marks the copy as unregistered.
                     if (Global.Settings.ShowTrialExpiredForm)
                     {
-                        TrialPeriodExpiredForm trialPeriodExpiredForm = new TrialPeriodExpiredForm();
-
-                        if (trialPeriodExpiredForm.ShowDialog() == DialogResult.OK)
+                        using (TrialPeriodExpiredForm trialPeriodExpiredForm = new TrialPeriodExpiredForm())
                         {
-                            new RegistrationForm().ShowDialog();
+                            if (trialPeriodExpiredForm.ShowDialog() == DialogResult.OK)
+                            {
+                                using (RegistrationForm registrationForm = new RegistrationForm())
+                                {
+                                    registrationForm.ShowDialog();
+                                }
+                            }
                         }
                     }
                 }
                 else
                 {
-                    TrialPeriodForm trialPeriodForm = new TrialPeriodForm();
-
-                    if (trialPeriodForm.ShowDialog() == DialogResult.OK)
+                    using (TrialPeriodForm trialPeriodForm = new TrialPeriodForm())
                     {
-                        new RegistrationForm().ShowDialog();
+                        if (trialPeriodForm.ShowDialog() == DialogResult.OK)
+                        {
+                            using (RegistrationForm registrationForm = new RegistrationForm())
+                            {
+                                registrationForm.ShowDialog();
+                            }
+                        }
                     }
                 }
 			}
@@ -1059,8 +1067,7 @@ namespace Chopin.UI.Forms
 
 		private void mnuOptionsSettings_Click(object sender, Xceed.SmartUI.SmartItemClickEventArgs e)
 		{
-			SettingsForm settingsForm = new SettingsForm();
-
+			using (SettingsForm settingsForm = new SettingsForm())
 			if (settingsForm.ShowDialog() == DialogResult.OK)
 			{
 				// The Settings dialog may have changed DefaultSkin. Clicking the matching item
@@ -1078,8 +1085,10 @@ namespace Chopin.UI.Forms
 
 		private void mnuHelpAbout_Click(object sender, Xceed.SmartUI.SmartItemClickEventArgs e)
 		{
-			AboutForm aboutForm = new AboutForm();
-			aboutForm.ShowDialog();
+			using (AboutForm aboutForm = new AboutForm())
+			{
+				aboutForm.ShowDialog();
+			}
 		}
 
 		private void mnuHelpVisitChopin_Click(object sender, Xceed.SmartUI.SmartItemClickEventArgs e)
@@ -1112,8 +1121,10 @@ namespace Chopin.UI.Forms
 			}
 			else
 			{
-				RegistrationForm registrationForm = new RegistrationForm();
-				registrationForm.ShowDialog();
+				using (RegistrationForm registrationForm = new RegistrationForm())
+				{
+					registrationForm.ShowDialog();
+				}
 			}
 		}
 
@@ -1174,7 +1185,10 @@ namespace Chopin.UI.Forms
 
 		private void mnuChopinMyRequests_Click(object sender, Xceed.SmartUI.SmartItemClickEventArgs e)
 		{
-			new MyRequestsForm().ShowDialog();
+			using (MyRequestsForm myRequestsForm = new MyRequestsForm())
+			{
+				myRequestsForm.ShowDialog();
+			}
 		}
 
 		private void timerRefreshPeer_Tick(object sender, EventArgs e)
@@ -1196,7 +1210,7 @@ namespace Chopin.UI.Forms
 				SheetRequest[] received = App.GetReceivedSheetRequests();
 				if (received.Length > 0)
 				{
-					ReceivedRequestsForm requestsForm = new ReceivedRequestsForm(new ArrayList(received));
+					using (ReceivedRequestsForm requestsForm = new ReceivedRequestsForm(new ArrayList(received)))
 					if (!requestsForm.IsDisposed)
 					{
 						requestsForm.ShowDialog();
@@ -1213,7 +1227,10 @@ namespace Chopin.UI.Forms
 				}
 				if (responses.Count > 0)
 				{
-					new ReceivedResponsesForm(responses).ShowDialog();
+					using (ReceivedResponsesForm responsesForm = new ReceivedResponsesForm(responses))
+					{
+						responsesForm.ShowDialog();
+					}
 				}
 			}
 			catch (System.Net.WebException)

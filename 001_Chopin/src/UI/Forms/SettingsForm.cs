@@ -752,9 +752,11 @@ namespace Chopin.UI.Forms
 				_oldFolder = settings.LibraryFolder;
 				_newFolder = txtLibraryFolder.Text;
 				settings.LibraryFolder = _newFolder;
-				MoveSheetsForm moveSheetsForm = new MoveSheetsForm();
-				moveSheetsForm.Load += new EventHandler(moveSheetsForm_Load);
-				moveSheetsForm.ShowDialog();
+				using (MoveSheetsForm moveSheetsForm = new MoveSheetsForm())
+				{
+					moveSheetsForm.Load += new EventHandler(moveSheetsForm_Load);
+					moveSheetsForm.ShowDialog();
+				}
 			}
 
 			settings.Save();

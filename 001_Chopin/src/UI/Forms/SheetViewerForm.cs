@@ -336,7 +336,8 @@ namespace Chopin.UI.Forms
 		{
 			try
 			{
-				System.Diagnostics.Process.Start(Global.Settings.LibraryFolder + sheet.FileName);
+				// Opened through the browser host, quoted so that spaces in the path do not split it.
+				App.OpenUrl("\"" + Global.Settings.LibraryFolder + sheet.FileName + "\"");
 			}
 			catch (Exception ex)
 			{

@@ -9,10 +9,6 @@ namespace Chopin.UI.Forms
 	/// </summary>
 	public class SplashScreenForm : System.Windows.Forms.Form
 	{
-		private System.Windows.Forms.Label lblProduct;
-		private System.Windows.Forms.Label lblDescription;
-		private System.Windows.Forms.Label lblLoading;
-
 		/// <summary>
 		/// Required designer variable.
 		/// </summary>
@@ -45,50 +41,13 @@ namespace Chopin.UI.Forms
 
 		private void InitializeComponent()
 		{
-			this.lblProduct = new System.Windows.Forms.Label();
-			this.lblDescription = new System.Windows.Forms.Label();
-			this.lblLoading = new System.Windows.Forms.Label();
 			this.SuspendLayout();
-			// 
-			// lblProduct
-			// 
-			this.lblProduct.Font = new System.Drawing.Font("Tahoma", 24F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((System.Byte)(178)));
-			this.lblProduct.ForeColor = System.Drawing.Color.White;
-			this.lblProduct.Location = new System.Drawing.Point(24, 48);
-			this.lblProduct.Name = "lblProduct";
-			this.lblProduct.Size = new System.Drawing.Size(352, 48);
-			this.lblProduct.TabIndex = 0;
-			this.lblProduct.Text = "Chopin Express";
-			this.lblProduct.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
-			// 
-			// lblDescription
-			// 
-			this.lblDescription.ForeColor = System.Drawing.Color.White;
-			this.lblDescription.Location = new System.Drawing.Point(24, 104);
-			this.lblDescription.Name = "lblDescription";
-			this.lblDescription.Size = new System.Drawing.Size(352, 16);
-			this.lblDescription.TabIndex = 1;
-			this.lblDescription.Text = "Your music sheets library";
-			this.lblDescription.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
-			// 
-			// lblLoading
-			// 
-			this.lblLoading.ForeColor = System.Drawing.Color.LightSteelBlue;
-			this.lblLoading.Location = new System.Drawing.Point(24, 168);
-			this.lblLoading.Name = "lblLoading";
-			this.lblLoading.Size = new System.Drawing.Size(352, 16);
-			this.lblLoading.TabIndex = 2;
-			this.lblLoading.Text = "Loading...";
-			this.lblLoading.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
 			// 
 			// SplashScreenForm
 			// 
 			this.AutoScaleBaseSize = new System.Drawing.Size(5, 14);
 			this.BackColor = System.Drawing.Color.MidnightBlue;
 			this.ClientSize = new System.Drawing.Size(400, 208);
-			this.Controls.Add(this.lblLoading);
-			this.Controls.Add(this.lblDescription);
-			this.Controls.Add(this.lblProduct);
 			this.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((System.Byte)(178)));
 			this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.None;
 			this.Name = "SplashScreenForm";
@@ -100,5 +59,25 @@ namespace Chopin.UI.Forms
 
 		}
 		#endregion
+
+		/// <summary>
+		/// The text is drawn here rather than by child labels: MainForm_Load's Refresh paints
+		/// the form itself before the slow setup, but under Mono not its children.
+		/// </summary>
+		protected override void OnPaint(PaintEventArgs e)
+		{
+			base.OnPaint(e);
+			StringFormat format = new StringFormat();
+			format.Alignment = StringAlignment.Center;
+			format.LineAlignment = StringAlignment.Center;
+			// Centred across the form, at the heights of its 208-pixel design, scaled as the form is.
+			float scale = ClientSize.Height / 208F;
+			using (Font productFont = new Font("Tahoma", 24F, FontStyle.Bold))
+			{
+				e.Graphics.DrawString("Chopin Express", productFont, Brushes.White, new RectangleF(0, 48 * scale, ClientSize.Width, 48 * scale), format);
+			}
+			e.Graphics.DrawString("Your music sheets library", this.Font, Brushes.White, new RectangleF(0, 104 * scale, ClientSize.Width, 16 * scale), format);
+			e.Graphics.DrawString("Loading...", this.Font, Brushes.LightSteelBlue, new RectangleF(0, 168 * scale, ClientSize.Width, 16 * scale), format);
+		}
 	}
 }

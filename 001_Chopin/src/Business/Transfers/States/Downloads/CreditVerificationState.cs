@@ -26,8 +26,10 @@ namespace  Chopin.Business.Transfers.States.Downloads {
             // 1000 + 3*200 - 500 = 1100.
             int credit = App.GetCredit() + Global.Identity.BytesSent * 3 - Global.Identity.BytesReceived;
             if (credit < _fileDownload.Sheet.FileLength) {
-                CreditErrorForm form = new CreditErrorForm(_fileDownload.Sheet.Title, _fileDownload.Sheet.ArtistName, credit);
-                form.ShowDialog();
+                using (CreditErrorForm form = new CreditErrorForm(_fileDownload.Sheet.Title, _fileDownload.Sheet.ArtistName, credit))
+                {
+                    form.ShowDialog();
+                }
                 // false marks the pause as not asked for by the user.
                 _fileDownload.Pause(false);
             } else {
