@@ -67,17 +67,17 @@ namespace Chopin.UI.Forms
 		protected override void OnPaint(PaintEventArgs e)
 		{
 			base.OnPaint(e);
-			StringFormat format = new StringFormat();
-			format.Alignment = StringAlignment.Center;
-			format.LineAlignment = StringAlignment.Center;
 			// Centred across the form, at the heights of its 208-pixel design, scaled as the form is.
 			float scale = ClientSize.Height / 208F;
+			using (StringFormat format = new StringFormat())
 			using (Font productFont = new Font("Tahoma", 24F, FontStyle.Bold))
 			{
+				format.Alignment = StringAlignment.Center;
+				format.LineAlignment = StringAlignment.Center;
 				e.Graphics.DrawString("Chopin Express", productFont, Brushes.White, new RectangleF(0, 48 * scale, ClientSize.Width, 48 * scale), format);
+				e.Graphics.DrawString("Your music sheets library", this.Font, Brushes.White, new RectangleF(0, 104 * scale, ClientSize.Width, 16 * scale), format);
+				e.Graphics.DrawString("Loading...", this.Font, Brushes.LightSteelBlue, new RectangleF(0, 168 * scale, ClientSize.Width, 16 * scale), format);
 			}
-			e.Graphics.DrawString("Your music sheets library", this.Font, Brushes.White, new RectangleF(0, 104 * scale, ClientSize.Width, 16 * scale), format);
-			e.Graphics.DrawString("Loading...", this.Font, Brushes.LightSteelBlue, new RectangleF(0, 168 * scale, ClientSize.Width, 16 * scale), format);
 		}
 	}
 }
