@@ -75,6 +75,8 @@ namespace Xceed.Ftp
 		public void Disconnect()
 		{
 			if (client == null) return;
+			// After an abort of the transfer's thread the server answers no QUIT, so the connection just closes.
+			if (Aborting) client.Config.DisconnectWithQuit = false;
 			try { if (client.IsConnected) Run(client.Disconnect); } finally { client.Dispose(); client = null; }
 		}
 
@@ -86,13 +88,18 @@ namespace Xceed.Ftp
 		void Progress(F.FtpProgress p) { Report(p.TransferredBytes); }
 		void Report(long bytes) { FileTransferStatus?.Invoke(this, new FileTransferStatusEventArgs(bytes)); }
 
+		static bool Aborting
+		{
+			get { return (System.Threading.Thread.CurrentThread.ThreadState & System.Threading.ThreadState.AbortRequested) != 0; }
+		}
+
 		static void Run(Action a)
 		{
 			try { a(); }
 			catch (FtpException) { throw; }
 			// A failure that an abort of the calling thread caused (Close aborts a transfer's thread) is
 			// not one: the abort goes on.
-			catch (Exception) when ((System.Threading.Thread.CurrentThread.ThreadState & System.Threading.ThreadState.AbortRequested) != 0) { System.Threading.Thread.CurrentThread.Abort(); }
+			catch (Exception) when (Aborting) { System.Threading.Thread.CurrentThread.Abort(); }
 			catch (Exception ex) { throw new FtpException(ex.Message, ex); }
 		}
 	}

@@ -319,6 +319,7 @@ namespace Chopin.Tests
 			Thread transfer = download.Thread;
 			download.Pause(true);
 			WaitFor(() => !transfer.IsAlive);
+			Assert.False(transfer.IsAlive);
 			Assert.IsType<PausedState>(download.State);
 			Assert.InRange(new FileInfo(download.TempPath).Length, 1, other.FileLength - 1);
 
