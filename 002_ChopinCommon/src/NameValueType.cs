@@ -28,10 +28,11 @@ namespace Chopin.Common
 			// The resource name is built from the type argument, so a resource file named after
 			// each type must be embedded in this assembly for the stream to exist.
 			Stream s = execAssem.GetManifestResourceStream("Chopin.Common."+type+".resources");
-			ResourceSet rs = new ResourceSet(s);
-			// Resource keys are the ID as a decimal string, so a missing key yields a null name
-			// rather than an error.
-			return new NameValueType(id, rs.GetString(id.ToString()));
+			// Disposing the resource set closes the stream as well.
+			using (ResourceSet rs = new ResourceSet(s))
+				// Resource keys are the ID as a decimal string, so a missing key yields a null name
+				// rather than an error.
+				return new NameValueType(id, rs.GetString(id.ToString()));
 		}
 
 		/// <summary>
@@ -42,13 +43,13 @@ namespace Chopin.Common
 			ArrayList al = new ArrayList();
 			Assembly execAssem = Assembly.GetExecutingAssembly();
 			Stream s = execAssem.GetManifestResourceStream("Chopin.Common."+type+".resources");
-			ResourceSet rs = new ResourceSet(s);
-			foreach(DictionaryEntry de in rs)
-			{
-				// Every key must parse as a byte; a key outside 0 to 255 makes Convert.ToByte
-				// throw.
-				al.Add(new NameValueType(Convert.ToByte(de.Key), Convert.ToString(de.Value)));
-			}
+			using (ResourceSet rs = new ResourceSet(s))
+				foreach(DictionaryEntry de in rs)
+				{
+					// Every key must parse as a byte; a key outside 0 to 255 makes Convert.ToByte
+					// throw.
+					al.Add(new NameValueType(Convert.ToByte(de.Key), Convert.ToString(de.Value)));
+				}
 			// Entries come out of a resource set in no fixed order, so the list is sorted by name
 			// for display.
 			al.Sort(new NameValueComparer());

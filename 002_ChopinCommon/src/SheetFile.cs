@@ -1,6 +1,6 @@
 using System;
 using System.IO;
-using System.Web.Security;
+using System.Security.Cryptography;
 
 namespace Chopin.Common
 {
@@ -35,18 +35,13 @@ namespace Chopin.Common
 			if (!File.Exists(path))
 				throw new FileNotFoundException("File not found in the library!", path);
 
-			// The file is read as text with the reader's default encoding, so the hash is taken
-			// from the decoded characters, not the raw bytes.
-			FileStream fs = new FileStream(path, FileMode.Open);
-			StreamReader sr = new StreamReader(fs);
-			string rawData = sr.ReadToEnd();
-			// The helper returns the SHA1 digest as a hexadecimal string.
-			_hash = FormsAuthentication.
-				HashPasswordForStoringInConfigFile(rawData, "SHA1");
-			// Length is the byte size of the stream, which can differ from the number of
-			// characters read.
+			// Opened for reading only, so a read-only file or one another reader holds can be hashed.
+			FileStream fs = new FileStream(path, FileMode.Open, FileAccess.Read);
+			// The hash is taken from the raw bytes, so files that differ in any byte get different
+			// hashes. It is the SHA1 digest as an upper-case hexadecimal string.
+			_hash = BitConverter.ToString(new SHA1CryptoServiceProvider().ComputeHash(fs)).Replace("-", "");
+			// Length is the byte size of the stream.
 			_length = fs.Length;
-			sr.Close();
 			fs.Close();
 		}
 

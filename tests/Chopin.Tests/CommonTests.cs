@@ -31,6 +31,15 @@ namespace Chopin.Tests
 			Assert.Equal(14, file.Length);
 			Assert.Equal(40, file.Hash.Length);
 			Assert.Throws<FileNotFoundException>(() => new SheetFile(path));
+
+			// Binary files that differ in bytes no text encoding reads get different hashes, and a
+			// file another reader holds open can be hashed.
+			File.WriteAllBytes(path, new byte[] { 0x25, 0x50, 0x44, 0x46, 0xFE });
+			string first = new SheetFile(path).Hash;
+			File.WriteAllBytes(path, new byte[] { 0x25, 0x50, 0x44, 0x46, 0xFF });
+			using (new FileStream(path, FileMode.Open, FileAccess.Read, FileShare.Read))
+				Assert.NotEqual(first, new SheetFile(path).Hash);
+			File.Delete(path);
 		}
 
 		[Fact]

@@ -1,5 +1,6 @@
 using System;
 using System.Collections;
+using System.Diagnostics;
 using System.IO;
 using System.Reflection;
 using System.Windows.Forms;
@@ -70,6 +71,9 @@ namespace Chopin.Tests
 			string newFolder = Path.Combine(Path.GetTempPath(), "chopin-" + Guid.NewGuid().ToString("N")) + Path.DirectorySeparatorChar;
 			Directory.CreateDirectory(newFolder);
 			File.WriteAllText(oldFolder + "Nocturne.pdf", "%PDF-1.4 Nocturne");
+			// A file the move may not delete stays where it is, and the move goes on.
+			File.WriteAllText(oldFolder + "Ballade.pdf", "%PDF-1.4 Ballade");
+			Process.Start("chattr", "+i \"" + oldFolder + "Ballade.pdf\"").WaitForExit();
 			try
 			{
 				SettingsForm form = new SettingsForm();
@@ -82,6 +86,9 @@ namespace Chopin.Tests
 				Assert.Equal(DialogResult.OK, form.DialogResult);
 				Assert.True(File.Exists(newFolder + "Nocturne.pdf"));
 				Assert.False(File.Exists(oldFolder + "Nocturne.pdf"));
+				Assert.True(File.Exists(oldFolder + "Ballade.pdf"));
+				Assert.StartsWith("Access to the path", (string)Assert.Single(_closer.Messages));
+				_closer.Messages.Clear();
 				Settings saved = new Settings();
 				Assert.Equal(newFolder, saved.LibraryFolder);
 				Assert.Equal(7, saved.MaxDownloads);
@@ -106,6 +113,7 @@ namespace Chopin.Tests
 			}
 			finally
 			{
+				Process.Start("chattr", "-i \"" + oldFolder + "Ballade.pdf\"").WaitForExit();
 				Directory.Delete(newFolder, true);
 			}
 		}

@@ -10,6 +10,7 @@ using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using Chopin.Business;
+using Chopin.Business.Search;
 using Chopin.Business.Transfers;
 using Chopin.Business.Transfers.States.Downloads;
 using Chopin.Common;
@@ -148,6 +149,18 @@ namespace Chopin.Tests
 			return new SearchFilter(peer, title, "", 0, 0, 0, Global.Settings.MaxSearchResults);
 		}
 
+		// Keeps the thread that last removed an item.
+		class RecordingList : ArrayList
+		{
+			public int RemovedOn;
+
+			public override void Remove(object obj)
+			{
+				RemovedOn = Thread.CurrentThread.ManagedThreadId;
+				base.Remove(obj);
+			}
+		}
+
 		// The status column of the newest row of a transfers grid.
 		static object LastStatus(GridControl grid)
 		{
@@ -259,6 +272,26 @@ namespace Chopin.Tests
 			Xceed.Grid.DataRow row = Assert.Single(((GridControl)form.GetType().GetField("gridRequests", Private).GetValue(form)).DataRows);
 			form.Close();
 			Assert.Equal(new object[] { "Etude Op. 25", "Chopin", 1, 1, 1 }, Array.ConvertAll(new int[] { 0, 1, 2, 3, 4 }, i => row.Cells[i].Value));
+
+			// A search the server does not answer is reported, and the old results go.
+			using GridControl grid = new GridControl();
+			Assert.NotEqual(IntPtr.Zero, grid.Handle);
+			grid.DataRows.AddNew().EndEdit();
+			SearchManager search = new SearchManager(grid);
+			ChopinService service = (ChopinService)typeof(App).GetField("_service", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+			service.Url = "http://127.0.0.1:9/ChopinService.asmx";
+			try
+			{
+				search.Search(Filter(Global.Identity.Guid, "etude"));
+				WaitFor(() => !search.IsWorking);
+			}
+			finally
+			{
+				service.Url = ServerScope.Url;
+			}
+			Assert.False(search.IsWorking);
+			Assert.StartsWith("Could not connect to the Chopin server.", (string)Assert.Single(_closer.Messages));
+			Assert.Empty(grid.DataRows);
 		}
 
 		[Fact]
@@ -268,11 +301,15 @@ namespace Chopin.Tests
 			Connect();
 			_other.AddSheetRequest(new SheetRequest(Assert.Single(_other.Search(Filter(_otherID, "polonaise"))), _otherID));
 
+			RecordingList transfers = new RecordingList();
+			typeof(TransferManager).GetField("_transfers", Private).SetValue(App.UploadThread, transfers);
 			Click(new ReceivedRequestsForm(new ArrayList(App.GetReceivedSheetRequests())), "btnUpload");
 			GridControl grid = Global.TransfersPage.UploadsGrid;
 			WaitFor(() => "Completed".Equals(LastStatus(grid)));
 			Assert.Equal("Completed", LastStatus(grid));
 			Assert.Empty(App.UploadThread.Transfers);
+			// The list changed on the main window's thread, where it is read, not the transfer's.
+			Assert.Equal(Thread.CurrentThread.ManagedThreadId, transfers.RemovedOn);
 			SheetRequest request = Assert.Single(_other.GetRespondedSheetRequests(_otherID));
 			Assert.Equal(1, request.AcceptedCount);
 			Assert.Contains(request.UniqueFileName + " " + sheet.FileLength, Store(null, null));

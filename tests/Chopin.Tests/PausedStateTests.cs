@@ -1,7 +1,9 @@
+using System.IO;
 using System.Reflection;
 using Chopin.Business;
 using Chopin.Business.Transfers;
 using Chopin.Business.Transfers.States.Downloads;
+using Chopin.Business.Transfers.States.Uploads;
 using Chopin.Common;
 using Chopin.UI;
 using Xceed.Grid;
@@ -54,6 +56,36 @@ namespace Chopin.Tests
 				{
 					App.DownloadThread.Abort();
 					App.DownloadThread = running;
+				}
+			}
+		}
+
+		[Fact]
+		public void FailedUploadConnection_GivesBackTheSlotsItTook()
+		{
+			// No FTP server answers here, so the connection fails before the transfer starts.
+			using (GlobalScope scope = new GlobalScope(GlobalScope.StartupFile("Library.xml"), GlobalScope.StartupFile("Library.bak")))
+			{
+				UploadManager running = App.UploadThread;
+				GridControl grid = new GridControl();
+				App.UploadThread = new UploadManager(grid);
+				File.WriteAllText(scope.Folder + "Nocturne.pdf", "%PDF-1.4 Nocturne");
+				dsLibrary.SheetsRow sheet = Global.Library.AddSheet("Nocturne", "Chopin", "", scope.Folder + "Nocturne.pdf", 1, 1, 1, "");
+				try
+				{
+					SheetRequest request = new SheetRequest(new SheetWrapper(sheet.ItemArray, sheet.ArtistsRow.ItemArray), System.Guid.NewGuid());
+					CSFileUpload upload = new CSFileUpload(request, sheet, new GridDataRowWrapper(grid, grid.DataRows.AddNew()));
+					upload.Upload();
+					Assert.True(upload.Thread.Join(System.TimeSpan.FromSeconds(30)));
+
+					Assert.IsType<UploadLocallyQueuedState>(upload.State);
+					Assert.Equal(0, App.UploadThread.TotalThreads);
+					Assert.Equal(0, App.UploadThread.TotalTransfers);
+				}
+				finally
+				{
+					Global.Library.RemoveSheet(sheet, false);
+					App.UploadThread = running;
 				}
 			}
 		}

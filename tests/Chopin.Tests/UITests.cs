@@ -296,6 +296,8 @@ namespace Chopin.Tests
 			dsLibrary.SheetsRow nocturne = Add("Nocturne", "Chopin", 1);
 			dsLibrary.SheetsRow ballade = Add("Ballade", "Chopin", 1);
 			show.Items[0].DoClick();
+			// All Sheets lists a sheet added while it shows, shared or not.
+			Assert.Contains(Add("Mazurka", "Chopin", 1), Shown(sheets));
 
 			// The user ticks the Shared cell of the Nocturne row.
 			Press(sheets, nocturne, "Shared");

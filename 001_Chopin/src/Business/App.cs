@@ -88,6 +88,7 @@ namespace Chopin.Business
 			// "Chopin" value.
 			RegistryKey key = Registry.CurrentUser.CreateSubKey(@"Software\Microsoft\Windows\CurrentVersion\Run");
 			key.SetValue("Chopin", Application.StartupPath + @"\Chopin.exe");
+			key.Close();
 		}
 
 		/// <summary>
@@ -200,9 +201,18 @@ namespace Chopin.Business
 
 		private static void EndPublishSheets(IAsyncResult ar)
 		{
-			// Stores the local hash on the server, so the next PublishSheets call skips a library
-			// that has not changed.
-			_service.UpdatePeerSheetsHash(Global.Identity.Guid, Global.Library.SharedSheetsHash);
+			try
+			{
+				// Rethrows what the publishing threw.
+				((PublishSheetsEventHandler)((System.Runtime.Remoting.Messaging.AsyncResult)ar).AsyncDelegate).EndInvoke(ar);
+				// Stores the local hash on the server, so the next PublishSheets call skips a library
+				// that has not changed.
+				_service.UpdatePeerSheetsHash(Global.Identity.Guid, Global.Library.SharedSheetsHash);
+			}
+			catch (Exception)
+			{
+				// The server keeps its old hash, so the next PublishSheets call sends the sheets again.
+			}
 		}
 
 		private static void QueryPeer(Peer peer)
@@ -232,6 +242,7 @@ namespace Chopin.Business
 			RegistryKey key = Registry.CurrentUser.CreateSubKey(@"Software\Microsoft\Windows\CurrentVersion\Run");
 			// Passing false means no exception is thrown when the value is absent.
 			key.DeleteValue("Chopin", false);
+			key.Close();
 		}
 
 		public static SheetWrapper[] Search(SearchFilter filter)

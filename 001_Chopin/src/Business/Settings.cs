@@ -82,6 +82,7 @@ namespace Chopin.Business
 			_tooltipTiming = Convert.ToInt16(key.GetValue("Tooltip Timing", 500));
 			_useProxyAuthentication = Convert.ToBoolean(key.GetValue("Use Proxy Authentication", false));
 			_useProxyServer = Convert.ToBoolean(key.GetValue("Use Proxy Server", false));
+			key.Close();
 		}
 
 		public void Save()
@@ -126,6 +127,7 @@ namespace Chopin.Business
 			key.SetValue("Tooltip Timing", (_tooltipTiming));
 			key.SetValue("Use Proxy Authentication", (_useProxyAuthentication));
 			key.SetValue("Use Proxy Server", (_useProxyServer));
+			key.Close();
 		}
 
 		public bool AutoConnect

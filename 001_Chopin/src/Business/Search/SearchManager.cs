@@ -35,6 +35,9 @@ namespace Chopin.Business.Search
 			_isWorking = true;
 			_searchResult = null;
 			_searchFilter = searchfilter;
+			// Set here on the window's thread, and put back to the default when the grid is filled
+			// or the search fails.
+			Global.MainPage.Cursor = Cursors.WaitCursor;
 
 			_thread = new Thread(new ThreadStart(SearchMethod));
 			_thread.Start();
@@ -42,25 +45,48 @@ namespace Chopin.Business.Search
 
 		private void SearchMethod()
 		{
+			Thread thread = Thread.CurrentThread;
 			try
 			{
-				// Set here and put back to the default both when the grid is filled and when the
-				// search throws.
-				Global.MainPage.Cursor = Cursors.WaitCursor;
 				_searchResult = new SearchResult(App.Search(_searchFilter));
 				_isWorking = false;
 				// Grid rows may only be touched on the UI thread, so filling them is marshalled
 				// through Invoke.
-				_grid.Invoke(new MethodInvoker(UpdateInterface));
+				_grid.Invoke(new MethodInvoker(delegate { UpdateInterface(thread); }));
 			}
-			catch (Exception)
+			catch (Exception ex)
 			{
-				Global.MainPage.Cursor = Cursors.Default;
+				// An abort comes from a newer search or from shutdown; any other failure is reported
+				// on the UI thread.
+				if (!(ex is ThreadAbortException))
+					_grid.Invoke(new MethodInvoker(delegate { SearchFailed(thread, ex); }));
 			}
 		}
 
-		private void UpdateInterface()
+		/// <summary>
+		/// The stale results are cleared and the failure is shown, unless a newer search has started.
+		/// </summary>
+		private void SearchFailed(Thread thread, Exception ex)
 		{
+			if (thread != _thread)
+				return;
+			_isWorking = false;
+			_grid.DataRows.Clear();
+			Global.MainPage.Cursor = Cursors.Default;
+			if (ex is System.Net.WebException)
+				ErrorMessageBox.ShowConnectionError((System.Net.WebException) ex);
+			else
+				ErrorMessageBox.Show(ex.Message);
+		}
+
+		/// <summary>
+		/// Fills the grid with the result of the search that ran on the given thread, unless a newer
+		/// search has started since; its own result follows.
+		/// </summary>
+		private void UpdateInterface(Thread thread)
+		{
+			if (thread != _thread)
+				return;
 			Image result = App.GetImageFromAssembly("note.png");
 			_grid.DataRows.Clear();
 		

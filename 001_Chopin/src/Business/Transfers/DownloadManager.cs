@@ -50,11 +50,13 @@ namespace Chopin.Business.Transfers
 		/// </summary>
 		public void Flush()
 		{
-			FileStream stream = new FileStream(Application.StartupPath + "\\Downloads.dat", FileMode.Create);
-			BinaryFormatter formatter = new BinaryFormatter();
-			formatter.Serialize(stream, _transfers);
-			stream.Flush();
-			stream.Close();
+			// The stream is closed also when serializing throws.
+			using (FileStream stream = new FileStream(Application.StartupPath + "\\Downloads.dat", FileMode.Create))
+			{
+				BinaryFormatter formatter = new BinaryFormatter();
+				formatter.Serialize(stream, _transfers);
+				stream.Flush();
+			}
 		}
 
 		/// <summary>
@@ -66,10 +68,12 @@ namespace Chopin.Business.Transfers
 			string fileName = Application.StartupPath + "\\Downloads.dat";
 			if (File.Exists(fileName))
 			{
-				FileStream stream = new FileStream(fileName, FileMode.Open);
-				BinaryFormatter formatter = new BinaryFormatter();
-				ArrayList transfers = (ArrayList) formatter.Deserialize(stream);
-				stream.Close();
+				ArrayList transfers;
+				using (FileStream stream = new FileStream(fileName, FileMode.Open))
+				{
+					BinaryFormatter formatter = new BinaryFormatter();
+					transfers = (ArrayList) formatter.Deserialize(stream);
+				}
 
 				lock (_transfers)
 					foreach(FileDownload download in transfers)

@@ -1,3 +1,4 @@
+using System.Windows.Forms;
 using Chopin.Business.Transfers.States.Uploads;
 using Chopin.Business.Utility;
 using Chopin.Common;
@@ -29,8 +30,10 @@ namespace  Chopin.Business.Transfers {
         /// Funció que finalitza una càrrega i en modifica l'estat
         /// </summary>
         public void Complete() {
-            // Like every state change here, this closes the previous streams and thread.
-            _state = new UploadCompletedState(this);
+            // Like every state change here, this closes the previous streams and thread. The
+            // completion changes the transfers list, so it runs on the main window's thread, where
+            // the list is read.
+            Global.MainPage.Invoke(new MethodInvoker(delegate { _state = new UploadCompletedState(this); }));
             Close();
         }
 

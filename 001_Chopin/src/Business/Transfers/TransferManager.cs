@@ -59,7 +59,8 @@ namespace Chopin.Business.Transfers
 
 		public int TotalThreads
 		{
-			// Writes take a lock on this; reads do not.
+			// Writes take a lock on this. A caller that changes a count by reading and writing it
+			// holds that lock across both, so that changes from several threads are not lost.
 			set
 			{
 				lock (this)

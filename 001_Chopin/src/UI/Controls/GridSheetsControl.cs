@@ -546,7 +546,10 @@ namespace Chopin.UI.Controls
                     }
                 }
             }
-            catch { }
+            catch (Exception ex)
+            {
+                Business.Utility.ErrorMessageBox.Show(ex.Message, "Print Error");
+            }
         }
         
         private void mnuRemoveFromDisk_Click(object sender, Xceed.SmartUI.SmartItemClickEventArgs e)
@@ -570,20 +573,22 @@ namespace Chopin.UI.Controls
             ArrayList rows = new ArrayList(gridSheets.SelectedRows);
             if (Business.Utility.QuestionMessageBox.Show(message, "Confirmation") == DialogResult.Yes)
             {
+                int removed = 0;
                 for (int i = 0; i < rows.Count; ++i)
                 {
                     try
                     {
                         SheetsRow sheetRow = (rows[i] as Xceed.Grid.DataRow).Tag as SheetsRow;
                         Business.Global.Library.RemoveSheet(sheetRow, removeFromDisk);
+                        removed++;
                     }
                     catch (Exception ex)
                     {
                         Business.Utility.ErrorMessageBox.Show(ex.Message, "Delete Error");
                     }
                 }
-                // The count is the number of selected rows, including any that failed above.
-                Business.Utility.InformationMessageBox.Show(rows.Count + " sheet(s) were removed from " + fromArea + " successfully.");                                
+                // The count leaves out the rows that failed above.
+                Business.Utility.InformationMessageBox.Show(removed + " sheet(s) were removed from " + fromArea + " successfully.");                                
             }
         }
         

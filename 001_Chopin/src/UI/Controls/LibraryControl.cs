@@ -325,15 +325,11 @@ namespace Chopin.UI.Controls
 			nodeLibrary.Text = String.Format("Library ({0})", Chopin.Business.Global.Library.SheetsCount);
 			
 			// Sheets by Title
-			char title = sheetData[1].ToString()[0];
 			foreach (Node node in nodeSheetsByTitle.Items)
 			{
-				// Letter nodes have text like "C (12)", so the first character is the letter. Only
-				// the node for the changed sheet's first title letter gets a new count.
-				if (node.Text[0] == title)
-				{
-					node.Text = String.Format("{0} ({1})", title, Chopin.Business.Global.Library.GetSheetsByTitleCount(title));
-				}
+				// Every letter node gets a new count, so the letter a retitled sheet left loses it.
+				char title = (char) node.Tag;
+				node.Text = String.Format("{0} ({1})", title, Chopin.Business.Global.Library.GetSheetsByTitleCount(title));
 			}
 			
 			// Sheets by Artist
@@ -364,17 +360,15 @@ namespace Chopin.UI.Controls
 			}
 
 			// Sheets by Genre
-			byte genreId = (byte) sheetData[6];
 			foreach (Node node in nodeSheetsByGenre.Items)
 			{
-				if ((byte)node.Tag == genreId)
-				{
-					// The name part before "(" is kept and only the count is replaced, e.g. "Jazz
-					// (3)" becomes "Jazz (4)". A genre name that contains "(" would be cut at that
-					// point.
-					node.Text = node.Text.Substring(0, node.Text.IndexOf("(")) + 
-						"(" + Chopin.Business.Global.Library.GetSheetsByGenreCount(genreId)  + ")";
-				}
+				// Every genre node gets a new count, so the genre a changed sheet left loses it.
+				byte genreId = (byte) node.Tag;
+				// The name part before "(" is kept and only the count is replaced, e.g. "Jazz
+				// (3)" becomes "Jazz (4)". A genre name that contains "(" would be cut at that
+				// point.
+				node.Text = node.Text.Substring(0, node.Text.IndexOf("(")) + 
+					"(" + Chopin.Business.Global.Library.GetSheetsByGenreCount(genreId)  + ")";
 			}
 		}
 

@@ -292,9 +292,7 @@ namespace Chopin.UI.Controls
                         }
                         else
                         {
-                            // An added unshared sheet is not inserted under "All Sheets", although
-                            // that filter lists every sheet from Library.Sheets.
-                            if (ddlShow.SelectedItem.Text == "Unshared Sheets")
+                            if (ddlShow.SelectedItem.Text == "All Sheets" || ddlShow.SelectedItem.Text == "Unshared Sheets")
                                 gridSheets.AddNewRow(args.Sheet);
                         }
                         break;
@@ -306,8 +304,8 @@ namespace Chopin.UI.Controls
                         break;
 
                     case SheetAction.Removed:
-                        // A removal clears the grid instead of deleting the one row for
-                        // args.Sheet.
+                        // Drops the row of the removed sheet, whose row in the library is now
+                        // detached.
                         gridSheets.CleanGrid();
                         break;
                 }

@@ -229,6 +229,8 @@ namespace Chopin.UI.Forms
                 string file = String.Format("{0}\\Scans\\{1}\\Scan{2:000}.jpg", Application.StartupPath, guid, scanCount);
 				using (FileStream stream = File.Create(file))
 					frm.Image.Save(stream, System.Drawing.Imaging.ImageFormat.Jpeg);
+				// The page is kept in the file only; disposing the scan form leaves its image.
+				frm.Image.Dispose();
 
 				sheetFiles.Add(file);
 				lbFiles.Items.Add(Path.GetFileName(file));

@@ -900,11 +900,18 @@ namespace Chopin.UI.Forms
 				{
 					// The restore goes through the same Import path as a user import. Like an
 					// import, it only takes effect after a restart, so the application exits right
-					// after.
-					Global.Library.Import(filePath);
+					// after; a backup that cannot be read is reported and the library stays.
+					try
+					{
+						Global.Library.Import(filePath);
 	
-					InformationMessageBox.Show("Library was restored successfully. In order for changes to apply, Chopin should be restarted now. Click OK to continue...");
-					Application.Exit();
+						InformationMessageBox.Show("Library was restored successfully. In order for changes to apply, Chopin should be restarted now. Click OK to continue...");
+						Application.Exit();
+					}
+					catch(Exception)
+					{
+						ErrorMessageBox.Show("Could not restore the library because the back-up file is invalid!");
+					}
 				}
 				else
 				{

@@ -97,8 +97,8 @@ namespace Chopin.UI.Forms
 			string[] files = Directory.GetFiles(_sourceFolder, "*.pdf");
 
 			// One Increment(1) per file fills the bar exactly; with 4 files, Maximum is 4 and the
-			// fourth update reaches it.
-			progressBar.Maximum = files.Length;
+			// fourth update reaches it. Set on the form's thread, like every change to the form.
+			this.Invoke((MethodInvoker) delegate { progressBar.Maximum = files.Length; });
 
 			foreach (string file in files)
 			{
@@ -129,7 +129,7 @@ namespace Chopin.UI.Forms
 					// file.
 					File.Delete(file);
 				}
-				catch (IOException ex)
+				catch (Exception ex) when (ex is IOException || ex is UnauthorizedAccessException)
 				{
 					ErrorMessageBox.Show(ex.Message);
 				}

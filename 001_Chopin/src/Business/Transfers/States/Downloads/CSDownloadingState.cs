@@ -26,9 +26,10 @@ namespace  Chopin.Business.Transfers.States.Downloads {
 
         private void TransferMethod() {
             try {
-                // Counts the transfer. On FtpException it is taken back together with the thread
-                // slot.
-                App.DownloadThread.TotalTransfers++;
+                // Counts the transfer. On an FtpException or IOException it is taken back together
+                // with the thread slot.
+                lock (App.DownloadThread)
+                    App.DownloadThread.TotalTransfers++;
                 base.Transfer();
                 _fileDownload.GridDataRow.Update("Connecting...");
                 _client.Connect("ftp.sheetexchange.example");
@@ -49,9 +50,12 @@ namespace  Chopin.Business.Transfers.States.Downloads {
                 Global.Identity.BytesReceived += (int)_fileDownload.Sheet.FileLength;
                 _fileDownload.FileStream.Close();
                 _fileDownload.Complete();
-            } catch (FtpException ex) {
-                App.DownloadThread.TotalThreads--;
-                App.DownloadThread.TotalTransfers--;
+            } catch (Exception ex) when (ex is FtpException || ex is IOException) {
+                // An IOException comes from the temp file, which could not be opened or written.
+                lock (App.DownloadThread) {
+                    App.DownloadThread.TotalThreads--;
+                    App.DownloadThread.TotalTransfers--;
+                }
                 _fileDownload.Queue("Error: " + ex.Message);
             } finally {
                 // Runs on success and on failure alike.

@@ -21,7 +21,8 @@ namespace  Chopin.Business.Transfers.States.Downloads {
 
         private void VerifyCreditMethod() {
             // Takes a download thread slot. ConnectingState.Queue gives it back.
-            App.DownloadThread.TotalThreads++;
+            lock (App.DownloadThread)
+                App.DownloadThread.TotalThreads++;
             // Credit is the server credit plus 3 times the bytes sent minus the bytes received:
             // 1000 + 3*200 - 500 = 1100.
             int credit = App.GetCredit() + Global.Identity.BytesSent * 3 - Global.Identity.BytesReceived;

@@ -43,8 +43,11 @@ namespace Chopin.Business.Transfers.States.Downloads
 					_fileDownload.Sheet.Instrument, _fileDownload.Sheet.Type, "");
 
 			// Remove from the grid and transfers list and invalidate ...
-			App.DownloadThread.TotalTransfers-=1;
-			App.DownloadThread.TotalThreads-=1;
+			lock (App.DownloadThread)
+			{
+				App.DownloadThread.TotalTransfers-=1;
+				App.DownloadThread.TotalThreads-=1;
+			}
 			App.DownloadThread.Transfers.Remove(_fileDownload);
 			App.DownloadThread.Invalidate();
 

@@ -62,9 +62,9 @@ namespace  Chopin.Business.Transfers.States.Downloads {
             try {
                 Chopin.Common.Peer[] sources = App.GetSources(_fileDownload.Sheet.FileHash);
                 foreach (Chopin.Common.Peer peer in sources) {
+                    System.Net.Sockets.TcpClient tcpClient = new System.Net.Sockets.TcpClient();
                     try {
                         _fileDownload.Peer = peer;
-                        System.Net.Sockets.TcpClient tcpClient = new System.Net.Sockets.TcpClient();
                         // Send and receive both time out after 20000 ms.
                         tcpClient.SendTimeout = 20000;
                         tcpClient.ReceiveTimeout = 20000;
@@ -85,6 +85,12 @@ namespace  Chopin.Business.Transfers.States.Downloads {
                         }
                     } catch (System.Net.Sockets.SocketException ex) {
                         System.Windows.Forms.MessageBox.Show(ex.Message + "\n\n" + ex.ErrorCode.ToString());
+                    } catch (System.IO.IOException) {
+                        // A peer that does not answer in time or hangs up before its reply is
+                        // passed over like one that refuses.
+                    } finally {
+                        // Each peer's connection is closed, also when it refused or failed.
+                        tcpClient.Close();
                     }
                 }
                 // Reached when no peer accepted. A WebException also leads to Queue.
@@ -97,7 +103,8 @@ namespace  Chopin.Business.Transfers.States.Downloads {
         public override void Queue() {
             // Gives back the thread slot taken during credit verification before the download is
             // queued.
-            App.DownloadThread.TotalThreads--;
+            lock (App.DownloadThread)
+                App.DownloadThread.TotalThreads--;
             _fileDownload.Queue("No sources available");
         }
 

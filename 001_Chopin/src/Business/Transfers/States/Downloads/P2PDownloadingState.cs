@@ -18,7 +18,8 @@ namespace Chopin.Business.Transfers.States.Downloads
 		/// </summary>
 		public override void Transfer()
 		{
-			App.DownloadThread.TotalTransfers++;
+			lock (App.DownloadThread)
+				App.DownloadThread.TotalTransfers++;
 			base.Transfer();
 			byte[] buffer = new byte[8192];
 			int count;

@@ -16,10 +16,12 @@ namespace Chopin.Business.Transfers.States.Downloads
 		{
 			_fileDownload.GridDataRow.Update(download.Progress, "Paused", "", "", "");
 			if (_fileDownload.State is DownloadingState)
-				App.DownloadThread.TotalTransfers--;
+				lock (App.DownloadThread)
+					App.DownloadThread.TotalTransfers--;
 			if (_fileDownload.State is InProgressState)
 			{
-				App.DownloadThread.TotalThreads--;
+				lock (App.DownloadThread)
+					App.DownloadThread.TotalThreads--;
 				App.DownloadThread.Invalidate();
 			}
 		}

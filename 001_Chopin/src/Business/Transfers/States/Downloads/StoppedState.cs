@@ -15,8 +15,11 @@ namespace Chopin.Business.Transfers.States.Downloads
 			// downloading state.
 			if (_fileDownload.State is DownloadingState)
 			{
-				App.DownloadThread.TotalTransfers--;
-				App.DownloadThread.TotalThreads--;
+				lock (App.DownloadThread)
+				{
+					App.DownloadThread.TotalTransfers--;
+					App.DownloadThread.TotalThreads--;
+				}
 				App.DownloadThread.Invalidate();
 			}
 

@@ -28,6 +28,10 @@ namespace Chopin.Business.Transfers.States.Uploads
 		{
 			try
 			{
+				// Counted before connecting; the catch below undoes this if the FTP work fails.
+				lock (App.UploadThread)
+					App.UploadThread.TotalTransfers+=1;
+
 				_fileUpload.GridDataRow.Update("Connecting...");
 				_client.Connect("ftp.sheet-sharing.example");
 
@@ -35,9 +39,6 @@ namespace Chopin.Business.Transfers.States.Uploads
 				_client.Login("<ftp-user>", "<ftp-password>");
 
 				_fileUpload.GridDataRow.Update("Starting transfer");
-
-				// Counted before sending; the catch below undoes this if the FTP work fails.
-				App.UploadThread.TotalTransfers+=1;
 
 				// The remote name is the MD5 hex of the request ID, so the same request always
 				// maps to the same server file.
@@ -52,11 +53,15 @@ namespace Chopin.Business.Transfers.States.Uploads
 
 				_fileUpload.Complete();
 			}
-			catch(FtpException ex)
+			catch(Exception ex) when (ex is FtpException || ex is System.Net.WebException)
 			{
-				// Both counters are lowered so the requeued upload is not counted as running.
-				App.UploadThread.TotalTransfers-=1;
-				App.UploadThread.TotalThreads-=1;
+				// A WebException comes from the server's answer to the response. Both counters are
+				// lowered so the requeued upload is not counted as running.
+				lock (App.UploadThread)
+				{
+					App.UploadThread.TotalTransfers-=1;
+					App.UploadThread.TotalThreads-=1;
+				}
 				_fileUpload.Queue("Error: " + ex.Message);
 			}
 			finally

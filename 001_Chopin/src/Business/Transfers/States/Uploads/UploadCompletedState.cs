@@ -9,8 +9,11 @@ namespace Chopin.Business.Transfers.States.Uploads
 	{
 		public UploadCompletedState(FileUpload upload) : base(upload)
 		{
-			App.UploadThread.TotalThreads--;
-			App.UploadThread.TotalTransfers--;
+			lock (App.UploadThread)
+			{
+				App.UploadThread.TotalThreads--;
+				App.UploadThread.TotalTransfers--;
+			}
 			App.UploadThread.Transfers.Remove(_fileUpload);
 			// Invalidate runs after the removal so that the freed slot can start a queued upload.
 			App.UploadThread.Invalidate();

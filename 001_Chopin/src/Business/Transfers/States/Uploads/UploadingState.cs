@@ -11,7 +11,8 @@ namespace  Chopin.Business.Transfers.States.Uploads {
         public override void Transfer() {
             // Takes an upload thread slot. StartTime is set before IsTransferring so that Speed
             // measures from this start.
-            App.UploadThread.TotalThreads++;
+            lock (App.UploadThread)
+                App.UploadThread.TotalThreads++;
             _fileUpload.GridDataRow.Update("Uploading");
             _fileUpload.StartTime = DateTime.Now;
             _fileUpload.IsTransferring = true;
