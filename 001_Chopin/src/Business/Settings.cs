@@ -82,7 +82,6 @@ namespace Chopin.Business
 			_tooltipTiming = Convert.ToInt16(key.GetValue("Tooltip Timing", 500));
 			_useProxyAuthentication = Convert.ToBoolean(key.GetValue("Use Proxy Authentication", false));
 			_useProxyServer = Convert.ToBoolean(key.GetValue("Use Proxy Server", false));
-			key.Close();
 		}
 
 		public void Save()

@@ -28,9 +28,9 @@ namespace Chopin.Setup
 			// installation back.
 			base.Install (stateSaver);
 			string invitationNumber = this.Context.Parameters["InvitationNumber"];
-			// A missing or empty parameter leaves the stored number as it is. Non-numeric text
-			// throws FormatException and fails the install.
-			if (!String.IsNullOrEmpty(invitationNumber))
+			// A missing parameter yields null, which passes this test, and Convert.ToInt32(null)
+			// then gives 0. Non-numeric text throws FormatException and fails the install.
+			if (invitationNumber != "")
 			{
 				Business.InvitationNumber.SetInvitationNumber(Convert.ToInt32(invitationNumber));
 			}
