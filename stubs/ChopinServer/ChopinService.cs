@@ -1,4 +1,4 @@
-// Stands in for the Chopin server's web service (the calls of 001_Chopin/src/Service/ChopinService.cs):
+// Stands in for the Chopin server's web service (the calls of Chopin/src/Service/ChopinService.cs):
 // peers, published sheets, requests and responses, credit and statistics, all kept in memory.
 using System;
 using System.Collections.Generic;

@@ -1,4 +1,4 @@
-// Stands in for the Chopin server: answers the SOAP 1.1 calls of 001_Chopin/src/Service/ChopinService.cs
+// Stands in for the Chopin server: answers the SOAP 1.1 calls of Chopin/src/Service/ChopinService.cs
 // (document/literal, wrapped) over HttpListener and starts the FTP store beside it.
 // Start: mono ChopinServer.exe [service URL]; settings in ChopinServer.exe.config.
 using System;
