@@ -39,8 +39,8 @@ namespace Chopin.Business.Transfers
 
 		public void Add(SheetWrapper sheet)
 		{
-			GridDataRowWrapper r = new GridDataRowWrapper(_grid, _grid.DataRows.AddNew());
-			P2PFileDownload download = new P2PFileDownload(sheet, r);
+			GridDataRowWrapper row = new GridDataRowWrapper(_grid, _grid.DataRows.AddNew());
+			P2PFileDownload download = new P2PFileDownload(sheet, row);
 			this.Add(download);
 		}
 

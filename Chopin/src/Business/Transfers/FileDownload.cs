@@ -9,8 +9,8 @@ using Chopin.Business;
 
 namespace  Chopin.Business.Transfers {
     /// <summary>
-    /// A download driven by its state object. Every state change except VerifyCredit first closes
-    /// the streams and thread.
+    /// A download driven by its state object. Every state change except VerifyCredit is followed by
+    /// closing the streams and thread.
     /// </summary>
     [Serializable]
     public abstract class FileDownload : FileTransfer {

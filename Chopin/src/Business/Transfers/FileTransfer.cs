@@ -71,7 +71,7 @@ namespace  Chopin.Business.Transfers {
         public int Progress {
             get {
                 // A rounded percentage: 512 of 2048 bytes gives 25.
-                return (int)Math.Round(((double)_bytesTransferred) / (double)_sheet.FileLength * 100, 0);
+                return (int)Math.Round((double)_bytesTransferred / _sheet.FileLength * 100, 0);
             }
         }
 

@@ -49,7 +49,7 @@ namespace  Chopin.Business.Transfers {
         /// L'estat en el qual es posa
         /// </param>
         public void Queue(string status) {
-            // Replacing the state also calls Close on the previous state's streams and thread.
+            // After the state is replaced, Close releases the transfer's streams and thread.
             _state = new UploadLocallyQueuedState(this, status);
             Close();
         }

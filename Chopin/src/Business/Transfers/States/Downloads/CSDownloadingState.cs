@@ -83,9 +83,9 @@ namespace  Chopin.Business.Transfers.States.Downloads {
             _fileDownload.BytesTransferred = e.BytesTransferred;
             // The parts are not padded, so 5 minutes 7 seconds shows as 0:5:7.
             String time = _fileDownload.TimeRemaining.Hours + ":" + _fileDownload.TimeRemaining.Minutes + ":" + _fileDownload.TimeRemaining.Seconds;
-            String file = FileSizeUtility.GetFileSizeString(_fileDownload.BytesTransferred) + "/" + FileSizeUtility.GetFileSizeString(_fileDownload.Sheet.FileLength);
-            String spd = String.Format("{0:N1}", _fileDownload.Speed);
-            _fileDownload.GridDataRow.Update(_fileDownload.Progress, "Downloading", time, file, spd);
+            String fileSize = FileSizeUtility.GetFileSizeString(_fileDownload.BytesTransferred) + "/" + FileSizeUtility.GetFileSizeString(_fileDownload.Sheet.FileLength);
+            String speed = String.Format("{0:N1}", _fileDownload.Speed);
+            _fileDownload.GridDataRow.Update(_fileDownload.Progress, "Downloading", time, fileSize, speed);
         }
     }
 }

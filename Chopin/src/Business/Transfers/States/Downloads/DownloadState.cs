@@ -74,9 +74,9 @@ namespace  Chopin.Business.Transfers.States.Downloads {
                         // Sends request byte 1 and then the file hash. A reply of 0 means
                         // accepted, and the client then sends its offset so the peer continues
                         // from BytesTransferred.
-                        writer.Write((byte)1);
+                        writer.Write((byte)RequestType.Sheet);
                         writer.Write(_fileDownload.Sheet.FileHash);
-                        if (reader.ReadByte() == 0) {
+                        if (reader.ReadByte() == (byte)TransferMessages.OK) {
                             writer.Write(_fileDownload.BytesTransferred);
                             _fileDownload.NetworkStream = tcpClient.GetStream();
                             _fileDownload.Download();

@@ -28,8 +28,8 @@ namespace Chopin.Business.Transfers.States.Downloads
 				_fileDownload.FileStream.Write(buffer, 0, count);
 				_fileDownload.BytesTransferred += count;
 				String time = _fileDownload.TimeRemaining.Hours + ":" + _fileDownload.TimeRemaining.Minutes + ":" + _fileDownload.TimeRemaining.Seconds;
-				String file = FileSizeUtility.GetFileSizeString(_fileDownload.BytesTransferred) + "/" + FileSizeUtility.GetFileSizeString(_fileDownload.Sheet.FileLength);
-				_fileDownload.GridDataRow.Update(_fileDownload.Progress, "Downloading", time, file, String.Format("{0:N1}", _fileDownload.Speed));
+				String fileSize = FileSizeUtility.GetFileSizeString(_fileDownload.BytesTransferred) + "/" + FileSizeUtility.GetFileSizeString(_fileDownload.Sheet.FileLength);
+				_fileDownload.GridDataRow.Update(_fileDownload.Progress, "Downloading", time, fileSize, String.Format("{0:N1}", _fileDownload.Speed));
 			}
 			Global.Identity.BytesReceived += (int)_fileDownload.Sheet.FileLength;
 			_fileDownload.FileStream.Close();
