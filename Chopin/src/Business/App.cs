@@ -124,8 +124,8 @@ namespace Chopin.Business
 		{
 			// The resource name is the "Chopin.UI.Images." prefix plus the given name, so
 			// "open.png" becomes "Chopin.UI.Images.open.png".
-			Stream manifestResourceStream = Assembly.GetExecutingAssembly().GetManifestResourceStream("Chopin.UI.Images." + name);
-			return Image.FromStream(manifestResourceStream);
+			Stream stream = Assembly.GetExecutingAssembly().GetManifestResourceStream("Chopin.UI.Images." + name);
+			return Image.FromStream(stream);
 		}
 
 		public static SheetRequest[] GetReceivedSheetRequests()
@@ -191,7 +191,7 @@ namespace Chopin.Business
 		private static void BeginPublishSheets(dsLibrary.SheetsRow[] sheets)
 		{
 			// Builds one wrapper per row from the row's values and its artist row's values.
-			SheetWrapper[] wrapperArray = (SheetWrapper[])Array.CreateInstance(typeof(SheetWrapper), sheets.Length);
+			SheetWrapper[] wrapperArray = new SheetWrapper[sheets.Length];
 			for (int i = 0; i < sheets.Length; i++)
 			{
 				wrapperArray[i] = new SheetWrapper(sheets[i].ItemArray, sheets[i].ArtistsRow.ItemArray);

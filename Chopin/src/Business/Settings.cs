@@ -90,20 +90,20 @@ namespace Chopin.Business
 			// place.
 			RegistryKey key = Registry.CurrentUser.CreateSubKey(@"Software\Velrator\Chopin");
 
-			key.SetValue("Auto Connect", (_autoConnect));
-			key.SetValue("Auto Share", (_autoShare));
+			key.SetValue("Auto Connect", _autoConnect);
+			key.SetValue("Auto Share", _autoShare);
 			// Byte and short values are boxed as Int32, so the registry stores them as DWORDs.
 			key.SetValue("Default Genre", _defaultGenre);
 			key.SetValue("Default Instrument", _defaultInstrument);
 			key.SetValue("Default Sheet Type", _defaultSheetType);
 			key.SetValue("Default Skin", _defaultSkin);
 			key.SetValue("E-Mail", _eMail);
-			key.SetValue("Enable Sounds", (_enableSounds));
-			key.SetValue("Enable Tooltips", (_enableTooltips));
+			key.SetValue("Enable Sounds", _enableSounds);
+			key.SetValue("Enable Tooltips", _enableTooltips);
 			// Written as false whatever the current field holds, so any saved run counts as past
 			// the first.
 			key.SetValue("Is First Run", false);
-			key.SetValue("Launch When Windows Starts", (_launchWhenWindowsStarts));
+			key.SetValue("Launch When Windows Starts", _launchWhenWindowsStarts);
 			key.SetValue("Library Folder", _libraryFolder);
 			key.SetValue("Max Downloads", _maxDownloads);
 			key.SetValue("Max Search Results", _maxSearchResults);
@@ -121,11 +121,11 @@ namespace Chopin.Business
 			// The Guid is stored as its string form; reading it back needs Guid parsing.
 			key.SetValue("PID", _peerID);
 			key.SetValue("Serial Number", _serialNumber);
-			key.SetValue("Show Sheet Request Info Form", (_showSheetRequestInfoForm));
+			key.SetValue("Show Sheet Request Info Form", _showSheetRequestInfoForm);
 			key.SetValue("Show Trial Expired Form", (_showTrialExpiredForm));
-			key.SetValue("Tooltip Timing", (_tooltipTiming));
-			key.SetValue("Use Proxy Authentication", (_useProxyAuthentication));
-			key.SetValue("Use Proxy Server", (_useProxyServer));
+			key.SetValue("Tooltip Timing", _tooltipTiming);
+			key.SetValue("Use Proxy Authentication", _useProxyAuthentication);
+			key.SetValue("Use Proxy Server", _useProxyServer);
 			key.Close();
 		}
 

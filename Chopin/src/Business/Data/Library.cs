@@ -94,14 +94,14 @@ namespace Chopin.Business.Data
 			return null;
 		}
 
-		public dsLibrary.SheetsRow[] GetSheetsByTitle(char title)
+		public dsLibrary.SheetsRow[] GetSheetsByTitle(char initial)
 		{
-			return GetSheets(delegate(dsLibrary.SheetsRow sheet) { return sheet.Title.StartsWith(title.ToString(), StringComparison.OrdinalIgnoreCase); });
+			return GetSheets(delegate(dsLibrary.SheetsRow sheet) { return sheet.Title.StartsWith(initial.ToString(), StringComparison.OrdinalIgnoreCase); });
 		}
 
-		public int GetSheetsByTitleCount(char title)
+		public int GetSheetsByTitleCount(char initial)
 		{
-			return GetSheetsByTitle(title).Length;
+			return GetSheetsByTitle(initial).Length;
 		}
 
 		public dsLibrary.SheetsRow[] GetSheetsByArtist(int artist)

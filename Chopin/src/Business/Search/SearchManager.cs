@@ -87,7 +87,7 @@ namespace Chopin.Business.Search
 		{
 			if (thread != _thread)
 				return;
-			Image result = App.GetImageFromAssembly("note.png");
+			Image noteImage = App.GetImageFromAssembly("note.png");
 			_grid.DataRows.Clear();
 		
 			if (_searchResult.Items.Length == 0)
@@ -112,7 +112,7 @@ namespace Chopin.Business.Search
 					row.Cells[5].Value = FileSizeUtility.GetFileSizeString(item.Sheet.FileLength);
 					row.Cells[6].Value = NameValueType.GetNameValueType(item.Sheet.Genre, "Genres").Name;
 					// Every row shares the same note image instance.
-					row.Cells[7].Value = result;
+					row.Cells[7].Value = noteImage;
 
                     // The tag keeps the sheet so later actions on a row can reach it.
                     row.Tag = item.Sheet;

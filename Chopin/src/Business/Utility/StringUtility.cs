@@ -10,18 +10,18 @@ namespace Chopin.Business.Utility
 		/// </summary>
 		public static string ReverseString(string str)
 		{
-			ArrayList aL = new ArrayList(str.Length);
+			ArrayList chars = new ArrayList(str.Length);
 			foreach(char c in str)
 			{
-				aL.Add(c);
+				chars.Add(c);
 			}
-			aL.Reverse();
-			string retVal = "";
-			foreach(char c in aL)
+			chars.Reverse();
+			string reversed = "";
+			foreach(char c in chars)
 			{
-				retVal += c;
+				reversed += c;
 			}
-			return retVal;
+			return reversed;
 		}
 	}
 }
