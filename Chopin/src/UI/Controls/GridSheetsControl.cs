@@ -41,7 +41,7 @@ namespace Chopin.UI.Controls
         private Xceed.Grid.ColumnManagerCell cellcolumnManagerRow1column5;
         private Xceed.Grid.ColumnManagerCell cellcolumnManagerRow1column1;
         private Xceed.Grid.ColumnManagerCell cellcolumnManagerRow1column11;
-        private System.Drawing.Image img = null;
+        private System.Drawing.Image noteImage = null;
         private System.Windows.Forms.ToolTip toolTip;
         private System.ComponentModel.IContainer components;
 
@@ -50,7 +50,7 @@ namespace Chopin.UI.Controls
             // This call is required by the Windows.Forms Designer.
             InitializeComponent();
 
-            toolTip.AutomaticDelay = (int) Business.Global.Settings.TooltipTiming;
+            toolTip.AutomaticDelay = Business.Global.Settings.TooltipTiming;
             toolTip.ReshowDelay = 300;
         }
 
@@ -223,7 +223,7 @@ namespace Chopin.UI.Controls
         private void GridSheetsControl_Load(object sender, System.EventArgs e)
         {
             // Icons in the first cell
-            this.img = Business.App.GetImageFromAssembly("note.png");
+            this.noteImage = Business.App.GetImageFromAssembly("note.png");
             // This column is added at run time, after the designer columns, so it ends up at cell
             // index 6, which FillRow writes the note icon into. Its VisibleIndex of 0 still draws
             // it first on screen.
@@ -310,7 +310,7 @@ namespace Chopin.UI.Controls
         private void cell_MouseEnter(object sender, System.EventArgs e)
         {
             // Update tooltip delay values
-            toolTip.AutomaticDelay = (int) Business.Global.Settings.TooltipTiming;
+            toolTip.AutomaticDelay = Business.Global.Settings.TooltipTiming;
             if (Business.Global.Settings.EnableTooltips)
             {
                 // The tooltip is set on the whole grid, not on the cell. Each time the mouse
@@ -652,7 +652,7 @@ namespace Chopin.UI.Controls
             // sheet is null here.
             for (int i = 0; i < this.gridSheets.DataRows.Count; i++)
             {
-                SheetsRow sheet = ((Xceed.Grid.DataRow) this.gridSheets.DataRows[i]).Tag as SheetsRow;
+                SheetsRow sheet = this.gridSheets.DataRows[i].Tag as SheetsRow;
                 if (sheet.RowState == DataRowState.Detached)
                 {
                     this.gridSheets.DataRows[i].Remove();
@@ -687,7 +687,7 @@ namespace Chopin.UI.Controls
             row.Cells[3].Value = Business.Utility.FileSizeUtility.GetFileSizeString(sheet.FileLength);
             row.Cells[4].Value = sheet.DateAdded;
             row.Cells[5].Value = sheet.IsShared;
-            row.Cells[6].Value = this.img;
+            row.Cells[6].Value = this.noteImage;
             row.Tag = sheet;
             row.EndEdit();            
         } 

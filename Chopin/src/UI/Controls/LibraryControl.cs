@@ -328,8 +328,8 @@ namespace Chopin.UI.Controls
 			foreach (Node node in nodeSheetsByTitle.Items)
 			{
 				// Every letter node gets a new count, so the letter a retitled sheet left loses it.
-				char title = (char) node.Tag;
-				node.Text = String.Format("{0} ({1})", title, Chopin.Business.Global.Library.GetSheetsByTitleCount(title));
+				char letter = (char) node.Tag;
+				node.Text = String.Format("{0} ({1})", letter, Chopin.Business.Global.Library.GetSheetsByTitleCount(letter));
 			}
 			
 			// Sheets by Artist
@@ -391,8 +391,8 @@ namespace Chopin.UI.Controls
 
 		private void nodeTitle_Click(object sender, Xceed.SmartUI.SmartItemClickEventArgs e)
 		{
-			string title = e.Item.Tag.ToString();
-			gridSheets.PopulateSheets(Chopin.Business.Global.Library.GetSheetsByTitle(title[0]));
+			string letter = e.Item.Tag.ToString();
+			gridSheets.PopulateSheets(Chopin.Business.Global.Library.GetSheetsByTitle(letter[0]));
 		}
 
 		private void mnuAddSheetPDF_Click(object sender, Xceed.SmartUI.SmartItemClickEventArgs e)

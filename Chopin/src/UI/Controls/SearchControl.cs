@@ -525,8 +525,8 @@ namespace Chopin.UI.Controls
 					// Each data row's Tag must hold a SheetWrapper, placed there by whatever fills
 					// the grid; any other Tag fails this cast.
 					Common.SheetWrapper sheet = (Common.SheetWrapper)row.Tag;
-					Common.SheetRequest sr = new Common.SheetRequest(sheet, Business.Global.Identity.Guid);
-					Business.App.PostSheetRequest(sr);
+					Common.SheetRequest request = new Common.SheetRequest(sheet, Business.Global.Identity.Guid);
+					Business.App.PostSheetRequest(request);
 				}
 
 				// Show a message box if needed.

@@ -637,7 +637,7 @@ namespace Chopin.UI.Controls
 		{
 			// The row under the cursor becomes current before the menu is built, so the enabled
 			// states below reflect the row that was clicked, not the previous selection.
-			this.gridDownloads.CurrentRow = (Xceed.Grid.Row)((Xceed.Grid.DataCell)sender).ParentRow;
+			this.gridDownloads.CurrentRow = ((Xceed.Grid.DataCell)sender).ParentRow;
 
 			if(e.Button == MouseButtons.Right)
 			{

@@ -128,11 +128,11 @@ namespace Chopin.UI.Forms
 		private void MainForm_Load(object sender, System.EventArgs e)
 		{
 			//Showing the splash screen
-			SplashScreenForm f = new SplashScreenForm();
-			f.Show();
+			SplashScreenForm splash = new SplashScreenForm();
+			splash.Show();
 			// Load runs before the message loop paints anything, so Refresh forces the splash
 			// screen to draw before the slow setup below.
-			f.Refresh();
+			splash.Refresh();
 
 			//Subscribing to the library's event
 			Global.Library.SheetManipulated += new SheetManipulatedEventHandler(Library_SheetManipulated);
@@ -175,7 +175,7 @@ namespace Chopin.UI.Forms
 			
 			// The splash is closed before any trial or registration dialog, so those dialogs are
 			// not hidden behind it.
-			f.Close();
+			splash.Close();
 			
             if (Registration.IsRegistered)
 			{
@@ -985,7 +985,7 @@ namespace Chopin.UI.Forms
 
 			foreach(SmartItem currentItem in mnuView.Items)
 			{
-				// Separators and the skin-free entries have no page Tag, so only the item for this
+				// The separator and the bar toggles have no page Tag, so only the item for this
 				// page is checked. Each page appears at most once per bar, so the first match ends
 				// the search.
 				if(currentItem.Tag == activeScreen)
@@ -1051,7 +1051,7 @@ namespace Chopin.UI.Forms
 			if (Global.Settings.DefaultSkin == "Classic")
 			{
 				skin = Xceed.SmartUI.UIStyle.UIStyle.Standard;
-				explorerBar.UIStyle = (menuBar.UIStyle = (toolBar.UIStyle = (statusBar.UIStyle = skin)));
+				explorerBar.UIStyle = menuBar.UIStyle = toolBar.UIStyle = statusBar.UIStyle = skin;
 			}
 			else
 			{
@@ -1059,7 +1059,7 @@ namespace Chopin.UI.Forms
 				// tool and status bars use VisualStudio2003.
 				skin = Xceed.SmartUI.UIStyle.UIStyle.Office2003;
 				explorerBar.UIStyle = skin;
-				menuBar.UIStyle = (toolBar.UIStyle = (statusBar.UIStyle = Xceed.SmartUI.UIStyle.UIStyle.VisualStudio2003));
+				menuBar.UIStyle = toolBar.UIStyle = statusBar.UIStyle = Xceed.SmartUI.UIStyle.UIStyle.VisualStudio2003;
 			}
 
 			//Skin children user controls

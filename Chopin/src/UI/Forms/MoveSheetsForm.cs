@@ -64,9 +64,9 @@ namespace Chopin.UI.Forms
 			_targetFolder = targetFolder;
 
 			// Background thread, so it never keeps the process alive after the application exits.
-			Thread thrd = new Thread(new ThreadStart(MoveSheetsMethod));
-			thrd.IsBackground = true;
-			thrd.Start();
+			Thread thread = new Thread(new ThreadStart(MoveSheetsMethod));
+			thread.IsBackground = true;
+			thread.Start();
 		}
 
 		/// <summary>
